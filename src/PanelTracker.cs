@@ -1,0 +1,45 @@
+/// <summary>
+/// Board tile that reports taps on itself to JMFRelay using the coordinates stored in arrayRef.
+/// </summary>
+public class PanelTracker : UnityEngine.MonoBehaviour {
+    [UnityEngine.HideInInspector]
+    public int[] arrayRef = new int[2];
+    [UnityEngine.HideInInspector]
+    public GameManager gm
+	{
+		get { return JMFUtils.gm; }
+	}
+    
+    private int x {
+        get {
+            return arrayRef[0];
+        }
+    }
+    private int y {
+        get {
+            return arrayRef[1];
+        }
+    }
+    
+    private void OnEnable() {
+        UnityEngine.BoxCollider _boxCollider = base.gameObject.AddComponent<UnityEngine.BoxCollider>();
+        // Scaling is skipped when no GameManager exists, which leaves the prefab's own scale.
+        if (gm) {
+            switch (gm.boardType) {
+                case BoardType.Square:
+                default:
+                    JMFUtils.autoScale(base.gameObject);
+                    break;
+                case BoardType.Hexagon:
+                    JMFUtils.autoScaleHexagon(base.gameObject);
+                    break;
+            }
+        }
+        // The collider's centre is offset 10 units along local z after any scaling.
+        _boxCollider.center = new UnityEngine.Vector3(0, 0, 10);
+    }
+    
+    private void OnMouseUpAsButton() {
+        JMFRelay.onPanelClick(x, y);
+    }
+}
