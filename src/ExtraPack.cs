@@ -58,7 +58,7 @@ public class ExtraPack : MonoBehaviour
         // Random.Range with ints excludes the upper bound, so the result spans 0 to
         // activeCandyNums; with 5 active candies it picks 0 to 5, and skin needs that many plus
         // one entries.
-        ColorPowerNumber = Random.Range(0, MironoLevelParserXML.currentLevelVo.activeCandyNums + 1);
+        ColorPowerNumber = Random.Range(0, BalaLevelParserXML.currentLevelVo.activeCandyNums + 1);
         colorchangerPwr.gameObject.GetComponent<SpriteRenderer>().sprite = gm.pieceTypes[0].skin[ColorPowerNumber].GetComponent<SpriteRenderer>().sprite;
     }
 

@@ -272,7 +272,7 @@ public class InitializeParseUser : MonoBehaviour
                 //if not greater for local values then push from parse to local
                 Debug.Log("-----Key name ::" + key);
 				
-                int[] HighScoresplayed = PlayerPrefsX.GetIntArray("HighScore", 0, loadState.totalLevels);
+                int[] HighScoresplayed = PlayerPrefsX.GetIntArray("HighScore", 0, LevelController.TOTAL_LEVELS);
                 HighScoresplayed[int.Parse(key.Substring(5))] = int.Parse(ParseUser.CurrentUser[key].ToString());
                 PlayerPrefsX.SetIntArray("HighScore", HighScoresplayed);
 

@@ -9,18 +9,19 @@ public class LevelManager : MonoBehaviour
 	void Start()
 {
 		mee = this;
-		// firstTimeOnly is static, so only the first Start clears the static lists and numbers
-		// buttons. Later rings only register themselves.
+		// LevelController.Awake raises firstTimeOnly each time the map opens, so the first ring to
+		// start on a visit clears the static lists. Every ring then numbers its buttons after those
+		// of the rings that started before it.
 		if (firstTimeOnly)
 		{
 			allLevelRings.Clear();
 			allButtons.Clear();
 			firstTimeOnly = false;
-			if (DrasaVia.xmlDoc != null)
-			{
-				print("updating buttons....");
-				updateButtons();
-			}
+		}
+		if (BalaLevelParserXML.xmlDoc != null)
+		{
+			print("updating buttons....");
+			updateButtons();
 		}
 		allLevelRings.Add(this);
 
@@ -33,11 +34,10 @@ public class LevelManager : MonoBehaviour
 	public static List<LevelManager> allLevelRings = new List<LevelManager>();
 
 	public static bool firstTimeOnly = true;
-	public static int myv = 0;
 
 	public void updateButtons()
 	{
-		print("updating buttons again.." + this.name+ " andv="+myv );
+		print("updating buttons again.." + this.name);
 
 		int i=0;
 		for (i=0 ; i < this.gameObject.transform.childCount; i++)
@@ -45,22 +45,21 @@ public class LevelManager : MonoBehaviour
 			if (this.gameObject.transform.GetChild(i).name.Contains("LVBtn"))
 			{
 				allButtons.Add(this.gameObject.transform.GetChild(i).gameObject);
-				// The label continues from myv, the previous ring's child count, but
-				// CurrentLevelNumber uses only the local index. For example, with myv 10, child 3
-				// reads "L 14" and loads level 4.
-				this.gameObject.transform.GetChild(i).gameObject.GetComponentInChildren<TextMesh>().text = "L " + (i+myv+1);
-				this.gameObject.transform.GetChild(i).gameObject.GetComponentInChildren<LoadThisLevel>().CurrentLevelNumber	= i + 1;
+				// allButtons holds the buttons numbered so far on this visit, so this button's level
+				// is its count. For example, with 10 buttons on the first ring, the second ring's
+				// first button reads "L 11" and loads level 11.
+				this.gameObject.transform.GetChild(i).gameObject.GetComponentInChildren<TextMesh>().text = "L " + allButtons.Count;
+				this.gameObject.transform.GetChild(i).gameObject.GetComponentInChildren<LoadThisLevel>().CurrentLevelNumber	= allButtons.Count;
 
 				// allButtons counts buttons across all rings. Buttons beyond the available levels
 				// get -1 and a hidden label.
-				if (allButtons.Count > DrasaVia.currentLevelVo.totalAvailbleLevels)
+				if (allButtons.Count > BalaLevelParserXML.currentLevelVo.totalAvailbleLevels)
 				{
 					this.gameObject.transform.GetChild(i).gameObject.GetComponentInChildren<LoadThisLevel>().CurrentLevelNumber = -1;
 					this.gameObject.transform.GetChild(i).gameObject.GetComponentInChildren<TextMesh>().gameObject.SetActive(false);
 				}
 			}
 		}
-			myv=i;
 
 	}
 }

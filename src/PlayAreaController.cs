@@ -127,7 +127,7 @@ public class PlayAreaController : MonoBehaviour {
 	/// positions.
 	/// </summary>
 	void ArrageTargetObjs(){
-		if(MironoLevelParserXML.currentLevelVo.score > 0)
+		if(BalaLevelParserXML.currentLevelVo.score > 0)
 		{
 			Transform _animalSet = targetSets[6].set.transform;
 			_animalSet.gameObject.SetActive(true);
@@ -146,7 +146,7 @@ public class PlayAreaController : MonoBehaviour {
 			posIndex++;
 		}
 		
-		if(MironoLevelParserXML.currentLevelVo.rockCount > 0)
+		if(BalaLevelParserXML.currentLevelVo.rockCount > 0)
 		{
 			Transform _animalSet = targetSets[8].set.transform;
 			
@@ -156,7 +156,7 @@ public class PlayAreaController : MonoBehaviour {
 			posIndex++;
 		}
 
-		if(MironoLevelParserXML.currentLevelVo.lockCount > 0)
+		if(BalaLevelParserXML.currentLevelVo.lockCount > 0)
 		{
 			Transform _animalSet = targetSets[9].set.transform;
 			
@@ -165,7 +165,7 @@ public class PlayAreaController : MonoBehaviour {
 			textLabels[posIndex].SetActive(true);
 			posIndex++;
 		}
-		if(MironoLevelParserXML.currentLevelVo.FrozenCount > 0)
+		if(BalaLevelParserXML.currentLevelVo.FrozenCount > 0)
 		{
 			Transform _animalSet = targetSets[10].set.transform;
 			
@@ -177,7 +177,7 @@ public class PlayAreaController : MonoBehaviour {
 
 		// Uses set 6, the same set as the score goal, so a level with both moves that set twice
 		// and consumes two slots and labels.
-		if(MironoLevelParserXML.currentLevelVo.ShaddedpanelCount > 0)
+		if(BalaLevelParserXML.currentLevelVo.ShaddedpanelCount > 0)
 		{
 			Transform _animalSet = targetSets[6].set.transform;
 			
@@ -187,7 +187,7 @@ public class PlayAreaController : MonoBehaviour {
 			posIndex++;
 		}
 
-		if(MironoLevelParserXML.currentLevelVo.treasuresCount > 0)
+		if(BalaLevelParserXML.currentLevelVo.treasuresCount > 0)
 		{
 			Transform _animalSet = targetSets[7].set.transform;
 			

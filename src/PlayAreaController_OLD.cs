@@ -82,7 +82,7 @@ public class PlayAreaController_OLD : MonoBehaviour {
 	/// The rock, lock and treasure checks here run in a different order.
 	/// </summary>
 	void ArrageTargetObjs(){
-		if(MironoLevelParserXML.currentLevelVo.score >0){
+		if(BalaLevelParserXML.currentLevelVo.score >0){
 			Transform _animalSet = targetSets[6].set.transform;
 			_animalSet.gameObject.SetActive(true);
 			_animalSet.position = new Vector3(positions[posIndex], _animalSet.position.y, _animalSet.position.z);
@@ -97,7 +97,7 @@ public class PlayAreaController_OLD : MonoBehaviour {
 			posIndex++;
 		}
 
-		if(MironoLevelParserXML.currentLevelVo.treasuresCount > 0){
+		if(BalaLevelParserXML.currentLevelVo.treasuresCount > 0){
 			Transform _animalSet = targetSets[7].set.transform;
 			
 			_animalSet.gameObject.SetActive(true);
@@ -106,7 +106,7 @@ public class PlayAreaController_OLD : MonoBehaviour {
 			posIndex++;
 		}
 
-		if(MironoLevelParserXML.currentLevelVo.rockCount > 0){
+		if(BalaLevelParserXML.currentLevelVo.rockCount > 0){
 			Transform _animalSet = targetSets[8].set.transform;
 			
 			_animalSet.gameObject.SetActive(true);
@@ -115,7 +115,7 @@ public class PlayAreaController_OLD : MonoBehaviour {
 			posIndex++;
 		}
 
-		if(MironoLevelParserXML.currentLevelVo.lockCount > 0){
+		if(BalaLevelParserXML.currentLevelVo.lockCount > 0){
 			Transform _animalSet = targetSets[9].set.transform;
 			
 			_animalSet.gameObject.SetActive(true);
@@ -123,7 +123,7 @@ public class PlayAreaController_OLD : MonoBehaviour {
 			textLabels[posIndex].SetActive(true);
 			posIndex++;
 		}
-		if(MironoLevelParserXML.currentLevelVo.FrozenCount > 0){
+		if(BalaLevelParserXML.currentLevelVo.FrozenCount > 0){
 			Transform _animalSet = targetSets[10].set.transform;
 			
 			_animalSet.gameObject.SetActive(true);

@@ -1,17 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts the effect when enabled and destroys its own GameObject once layer 0 of the Solroniar
+/// Starts the effect when enabled and destroys its own GameObject once layer 0 of the Animator
 /// reaches the state named "Complete".
 /// </summary>
 public class SR_LifeSpan : MonoBehaviour {
 
 
-	Solroniar anim;
+	Animator anim;
 	// Use this for initialization
 	void Awake ()
 	{
-		anim = gameObject.GetComponent<Solroniar>();
+		anim = gameObject.GetComponent<Animator>();
 		
 	}
 	void OnEnable ()
@@ -22,7 +22,7 @@ public class SR_LifeSpan : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if(anim.GetCurrentSolroniarStateInfo(0).IsName("Complete"))
+		if(anim.GetCurrentAnimatorStateInfo(0).IsName("Complete"))
 		{
 			print ("HUUUUUUUUUUUUUURRRRRRRRRRRRRRRRREEEEEYYYYYYYYY... COMPLETED");
 			

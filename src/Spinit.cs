@@ -185,9 +185,9 @@ public class Spinit : MonoBehaviour {
 			spinAngle= Mathf.RoundToInt(Mathf.Round(spinpopup.transform.eulerAngles.z));
 			print ("---------- spin Angle:::"+ Mathf.RoundToInt(Mathf.Round(spinpopup.transform.eulerAngles.z)));
 
-			// Each pass sets a range for slices 0 to 5 and returns on a match, so the loop stops
-			// after the first hit.
-			for(partnum=0;partnum<maxparts;partnum++)
+			// Passes 0 to 5 set a range for slices 0 to 5 and pass 6 checks the slice that wraps
+			// past 0; each returns on a match, so the loop stops after the first hit.
+			for(partnum=0;partnum<=maxparts;partnum++)
 			{
 				if(partnum==0)
 				{
@@ -233,9 +233,7 @@ public class Spinit : MonoBehaviour {
 				}
 				else
 				{
-					// This branch needs partnum 6, which the loop bound of 6 never reaches, so
-					// angles 324 to 359 and 0 to 53 match no slice and showFinalSpin is not called
-					// for them.
+					// Pass 6: angles 324 to 359 and 0 to 53.
 					if(((spinAngle>=324) && (spinAngle<=359))||((spinAngle>=0) && (spinAngle<=53)))
 					{
 						print ("---------spin complete partnum 222------------"+partnum);

@@ -427,7 +427,7 @@ public static int[] getBoosterArray()
 		gameConfigs.mee.jarToast (tcoins+" Coins Added Successfully..!");
 		// The purchase counters are only incremented when a myPurchases object is present.
 		if (GameConfigs2015.myPurchases != null){
-			GameConfigs2015.myPurchases.Increment ("L" + MironoLevelParserXML.currentLevel);
+			GameConfigs2015.myPurchases.Increment ("L" + BalaLevelParserXML.currentLevel);
 			GameConfigs2015.myPurchases.Increment ("PTotal");
 			GameConfigs2015.myPurchases.SaveAsync ();
 		}

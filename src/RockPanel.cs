@@ -1,0 +1,5 @@
+/// <summary>
+/// A blocker panel; Board.panelHit breaks it back to a plain one.
+/// </summary>
+public class RockPanel : PanelDefinition {
+}
