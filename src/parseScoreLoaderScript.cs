@@ -15,7 +15,7 @@ public class parseScoreLoaderScript : MonoBehaviour
 	/// users hold one id); replaced by each GetPlayersIDWithLevel.
 	/// </summary>
 	public static Dictionary<string, int> PlayersLevels = new Dictionary<string, int>();
-	/// <summary>One tile per score; a TextMesh in it shows the score.</summary>
+	/// <summary>Copied once per score (the copy is switched on); a TextMesh in it shows the score.</summary>
 	public FBTileDetails TilePrefab;
 	public float TileSpacing = 1.2f;
 	private List<FBTileDetails> tiles = new List<FBTileDetails>();
@@ -92,6 +92,7 @@ public class parseScoreLoaderScript : MonoBehaviour
 			tile.name = scores[i].Key;
 			tile.transform.parent = slider;
 			tile.transform.localPosition = new Vector3(i * TileSpacing, 0, 0);
+			tile.gameObject.SetActive(true);
 			tile.GetComponentInChildren<TextMesh>().text = "" + scores[i].Value;
 			tiles.Add(tile);
 		}
