@@ -185,7 +185,7 @@ public static class Scenes
 	/// </summary>
 	public static void BuildLevelSelection()
 	{
-		GameObject cam = MainCamera();
+		MainCamera();
 		Player();
 		TextMesh coins = CoinsLabel();
 		Transform prefabs = Prefabs();
@@ -468,8 +468,7 @@ public static class Scenes
 		PausePage pause = Add<PausePage>("PausePage", popups.transform);
 		pause.allObjs = Arts("item", pause.transform, 3);
 		pause.settings = Button("settings", pause.transform, 0, -4);
-		Add<QuitBoard>("QuitBoard", popups.transform);
-		Art("QuitYes", QuitBoard.FindObjectOfType<QuitBoard>() ? null : null);
+		Art("board", Add<QuitBoard>("QuitBoard", popups.transform).transform);
 		RestartBoard restart = Add<RestartBoard>("RestartBoard", popups.transform);
 		restart.allObjs = Arts("item", restart.transform, 3);
 		restart.levNumber = Text("levNumber", restart.transform, 0, 5);
