@@ -28,6 +28,8 @@ namespace UnityEngine
 		/// <summary>Clears every object, scene, pending call, saved pref and the clock.</summary>
 		public static void Reset()
 		{
+			// The scene's scripts are disabled first, as an unload does, so they leave static events.
+			foreach (GameObject go in objects.ToArray()) if (!go.destroyed && go.transform.parent == null && go.activeInHierarchy) Deactivated(go);
 			foreach (GameObject go in objects) { go.destroyed = true; go.components.ForEach(c => c.destroyed = true); }
 			objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear(); errors.Clear();
 			lock (Debug.lines) Debug.lines.Clear();
