@@ -186,6 +186,7 @@ public class TitleAndPopupTests : GameTest
 	{
 		Level1();
 		ComboPopUp combo = ComboPopUp.obj;
+		ComboPopUp.IsColorBombUsed = false;
 		combo.StartCoroutine(combo.displayCombo(4));
 		Assert.Null(F("Combo1(Clone)"));
 		combo.StartCoroutine(combo.displayCombo(20));
@@ -205,6 +206,7 @@ public class TitleAndPopupTests : GameTest
 		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, 1);
 		Load(Scenes.LevelSelection);
 		Engine.Run(0.5f);
+		LevelController.readyToClick = true;
 		Engine.Tap(F("LVBtn1"));
 		Engine.Run(0.25f);
 		GameObject board = F("LS_TargetBoard");
