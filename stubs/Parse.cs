@@ -23,10 +23,10 @@ namespace Parse
 		internal static readonly List<Record> records = new List<Record>();
 		static int lastId;
 
-		/// <summary>Empties the store and signs the current user out.</summary>
+		/// <summary>Empties the store and signs the current user out; ids are not reused.</summary>
 		public static void Reset()
 		{
-			lock (gate) { records.Clear(); lastId = 0; ParseUser.current = null; }
+			lock (gate) { records.Clear(); ParseUser.current = null; }
 		}
 
 		internal static Record Add(string className)

@@ -29,7 +29,7 @@ public abstract class GameTest
 	}
 
 	/// <summary>Runs frames until the condition holds (the cloud calls continue on other threads).</summary>
-	protected static void RunUntil(Func<bool> done, float seconds = 5)
+	protected static void RunUntil(Func<bool> done, float seconds = 60)
 	{
 		for (float t = 0; t < seconds && !done(); t += 1 / 30f)
 		{

@@ -65,6 +65,12 @@ public class MapTests : GameTest
 		Assert.Equal(0, CurveLoop.obj.cindex);
 		Assert.True(z < 90);
 		Assert.Equal(z, Z(1));
+
+		Load(Scenes.LevelSelection); // the automatic turn pushed back past the start clamps and stops
+		CurveLoop.obj.RotateAuto(-5);
+		Engine.Run(1);
+		Assert.Equal(0, Z(0), 3);
+		Assert.Equal(180, Z(1), 3);
 		NoScriptErrors();
 	}
 
