@@ -88,7 +88,7 @@ public class parseScoreLoaderScript : MonoBehaviour
 		slider.localPosition = new Vector3(slider.localPosition.x, SliderControlHorizontal.ScoreScrollerY, slider.localPosition.z);
 		for (int i = 0; i < scores.Count; i++)
 		{
-			FBTileDetails tile = Instantiate(TilePrefab);
+			FBTileDetails tile = (FBTileDetails)Instantiate(TilePrefab);
 			tile.name = scores[i].Key;
 			tile.transform.parent = slider;
 			tile.transform.localPosition = new Vector3(i * TileSpacing, 0, 0);

@@ -52,8 +52,8 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public float mass = 1;
-		public Vector3 velocity;
-		public void AddForce(Vector3 force) { velocity = velocity + force / mass; }
+		/// <summary>No physics is simulated: a force moves nothing.</summary>
+		public void AddForce(Vector3 force) { }
 	}
 
 	public class Material

@@ -29,7 +29,6 @@ namespace UnityEngine
 			Object copy = Engine.Clone(original, t => { t.position = position; t.rotation = rotation; });
 			return copy;
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static void Destroy(Object o) { Destroy(o, 0); }
 		public static void Destroy(Object o, float seconds) { if (!IsNull(o)) Engine.destroyQueue.Add(new KeyValuePair<float, Object>(Time.time + seconds, o)); }
 		public static void DontDestroyOnLoad(Object o)
@@ -79,11 +78,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Object
 		{
 			foreach (Component c in components) if (c is T && !c.destroyed) return c as T;
-			return null;
-		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
 		public T AddComponent<T>() where T : Component, new()
@@ -197,11 +191,9 @@ namespace UnityEngine
 			return c;
 		}
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName, null, false)); }
-		public Coroutine StartCoroutine(string methodName, object value) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName, value, true)); }
-		public void StopAllCoroutines() { Engine.coroutines.ForEach(c => { if (c.owner == (object)this) c.done = true; }); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
@@ -229,7 +221,6 @@ namespace UnityEngine
 				else if (!was && go.activeInHierarchy) Engine.Activated(go);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
 		/// <summary>Read back in 0..360 as Unity shows them.</summary>
@@ -243,13 +234,10 @@ namespace UnityEngine
 		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { euler = value.euler; } }
 		public void Rotate(float x, float y, float z) { euler = euler + new Vector3(x, y, z); }
 		public void Rotate(Vector3 e) { Rotate(e.x, e.y, e.z); }
-		public void Translate(Vector3 d) { local = local + d; }
 
 		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string childName) { return children.Find(c => c.name == childName); }
-		public Transform Find(string childName) { return FindChild(childName); }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 }

@@ -40,7 +40,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { lock (values) values[key] = value; }
 		public static bool HasKey(string key) { lock (values) return values.ContainsKey(key); }
 		public static void DeleteAll() { lock (values) values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Application
