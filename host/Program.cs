@@ -101,7 +101,7 @@ public static class Program
 			for (int x = 0; x < board.GetLength(0); x++)
 			{
 				GamePiece p = board[x, y].piece;
-				row += " " + (p == null ? "." : p.slotNum >= 0 ? p.slotNum.ToString() : p.thisPiece.tag == "treasure" ? "T" : "S");
+				row += " " + (p == null ? "." : p.thisPiece.tag == "specialFive" ? "S" : p.slotNum >= 0 ? p.slotNum.ToString() : "T");
 			}
 			Console.WriteLine(row);
 		}

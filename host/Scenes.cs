@@ -53,6 +53,11 @@ public static class Scenes
 		go.AddComponent<BoxCollider>();
 		return go;
 	}
+	/// <summary>A button event as the scene wires it: a tap on the object runs the handler.</summary>
+	static void Click(GameObject go, System.Action handler)
+	{
+		go.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(handler);
+	}
 	static TextMesh Text(string name, Transform parent, float x = 0, float y = 0, float z = 0)
 	{
 		return Add<TextMesh>(name, parent, x, y, z);
@@ -117,9 +122,9 @@ public static class Scenes
 	{
 		GameObject store = Make("StorePage", null, 0, 0, -6);
 		StorePageAnim anim = store.AddComponent<StorePageAnim>();
-		anim.CloseBt = Art("CloseBt", store.transform, 6, 6);
+		anim.CloseBt = Button("CloseBt", store.transform, 6, 6);
 		anim.BuyBtns = Arts("BuyBtn", store.transform, 6);
-		store.AddComponent<gempPopUi>();
+		Click(anim.CloseBt, store.AddComponent<gempPopUi>().hidePopup);
 		return store;
 	}
 
@@ -165,8 +170,8 @@ public static class Scenes
 		menu.play_btn.gameObject.AddComponent<pingPongScale>().enabled = false;
 		menu.fb_btn = Add<SpriteRenderer>("fb_btn", null, 0, -5);
 		menu.UnlimitedPopup = Hidden(Art("UnlimitedPopup", null));
-
-		Add<InitializeParseUser>("InitializeParseUser", null);
+		// Cloud save lives on the kept overlay, so its level map branches run there.
+		exit.gameObject.AddComponent<InitializeParseUser>();
 	}
 
 	/// <summary>The Loading scene: loads the scene asked for, with the spinner's dots.</summary>
@@ -215,14 +220,15 @@ public static class Scenes
 		close.AddComponent<Closeit>().popupToClose = board;
 		GameObject share = Art("FB_Share", bt, -7, -6);
 		GameObject select = Make("SelectBoosters", bt, 0, -3);
-		// The board's three booster slots, named as BoosterPanel.DisplayBooster knows them.
+		// The board's three booster slots, named as BoosterPanel.DisplayBooster knows them; the
+		// unlocked art takes the taps.
 		string[] slots = { "ColorBomb", "HR_Power", "VR_Power" };
 		GameObject[,] parts = new GameObject[3, 6];
 		for (int i = 0; i < 3; i++)
 		{
-			Transform slot = Button(slots[i], select.transform, i * 4 - 4).transform;
+			Transform slot = Make(slots[i], select.transform, i * 4 - 4).transform;
 			parts[i, 0] = Art("Lock", slot);
-			parts[i, 1] = Art("Unlock", slot);
+			parts[i, 1] = Button("Unlock", slot);
 			parts[i, 2] = Art("B_plus", slot);
 			parts[i, 3] = Art("PlusImg", slot);
 			parts[i, 4] = Text("count", slot, 1, -1).gameObject;
@@ -231,6 +237,7 @@ public static class Scenes
 		BeforeLevelBoard before = board.AddComponent<BeforeLevelBoard>();
 		before.allObjs = new[] { panel, play, close, select, share };
 		before.SelectBoosters = select;
+		Click(close, before.OnClose);
 		PreGameBoard targets = Add<PreGameBoard>("Targets", panel.transform, -2, -1);
 		targets.iconsPlace = targets.transform;
 		targets.targetIcons = new GameObject[Colours.Length];
@@ -247,9 +254,9 @@ public static class Scenes
 		more.GetmorelifeBT = Button("GetmorelifeBT", lives.transform, 0, -2);
 		more.GetmorelifeBT.AddComponent<RefillLives>();
 		more.FbBtn = Art("FbBtn", lives.transform, 0, -5);
-		more.CloseBt = Art("CloseBt", lives.transform, 6, 6);
+		more.CloseBt = Button("CloseBt", lives.transform, 6, 6);
 		more.LifeCoin = Art("LifeCoin", lives.transform, 0, 2);
-		lives.AddComponent<lifesPopUI>();
+		Click(more.CloseBt, lives.AddComponent<lifesPopUI>().OnClose);
 
 		GameObject store = Store();
 
@@ -315,7 +322,13 @@ public static class Scenes
 		buy.booster2 = Art("booster2", bp, 0, 2);
 		buy.booster3 = Art("booster3", bp, 0, 2);
 		buy.boosterDetails = Text("boosterDetails", bp, 0, -1);
-		Button("BuyButton", bp, 0, -5);
+		Click(Button("BuyButton", bp, 0, -5), buy.PurchaseBooster);
+		Click(buy.closebtn, buy.OnClose);
+		for (int i = 0; i < 3; i++)
+		{
+			string name = slots[i];
+			Click(parts[i, 1], () => buy.DisplayBooster(name));
+		}
 		buy.TotalCoins = coins.gameObject;
 		buy.allObjs = new[] { buy.bg, buy.closebtn, buy.booster1, buy.booster2, buy.booster3 };
 
@@ -405,7 +418,7 @@ public static class Scenes
 		strip.lolipopanimeffect = Art("lolipopanimeffect", prefabs);
 		strip.purchaseConform = Make("purchaseConform", null, 0, 0, -6);
 		strip.purchasePicture = Add<SpriteRenderer>("purchasePicture", strip.purchaseConform.transform);
-		Button("ConfirmBtn", strip.purchaseConform.transform, 0, -4);
+		Click(Button("ConfirmBtn", strip.purchaseConform.transform, 0, -4), Extrapack_btns.ConformPurchasesBooster);
 		strip.purchasePictures = Sprites("purchase", 9);
 
 		PopUpNavigator nav = Add<PopUpNavigator>("PopUpNavigator", null);
@@ -438,7 +451,8 @@ public static class Scenes
 			set.set = Make("set" + i, at, 10 * i);
 			set.character = area.pets[i] = Art("character" + i, set.set.transform, 0, 2);
 			set.character.AddComponent<Animator>();
-			set.targetBoxes = Make("targetBoxes", set.set.transform);
+			// DestroyRow keeps a child named with "All": the holder stays while its boxes go.
+			set.targetBoxes = Make("AllBoxes", set.set.transform);
 			set.boxes = Arts("box", set.targetBoxes.transform, 3);
 			set.targetMetrial = new Material();
 		}

@@ -17,10 +17,15 @@ public class Board {
 	/// </summary>
 	public List<Board> allNeighbourBoards = new List<Board>();
 
+	/// <summary>
+	/// The piece leaves the cell at once, hidden; its object goes 3 s later, once the calls its
+	/// PieceTracker has pending (a booster's reset, the colour changer's next colour) have run.
+	/// </summary>
 	public void forceDestroyBox() {
 		if (piece == null)
 			return;
-		Object.Destroy(piece.thisPiece);
+		piece.thisPiece.SetActive(false);
+		Object.Destroy(piece.thisPiece, 3);
 		piece = null;
 	}
 

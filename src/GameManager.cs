@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour {
 				// A piece code is 10 * kind + colour + 1; 0 leaves the cell empty.
 				int code = pieces[x][y] - 1;
 				if (code >= 0)
-					newPiece(x, y, code / 10, (code / 10 >= 4) ? -1 : code % 10);
+					newPiece(x, y, code / 10, (code / 10 == 5) ? -1 : code % 10);
 			}
 		}
 		for (int x = 0; x < board.GetLength(0); x++) {
@@ -73,14 +73,15 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Puts a new piece of that kind and colour (-1: none, the kind's skin[0]) in cell (x, y).
+	/// Puts a new piece of that kind and colour (-1: none) in cell (x, y); a kind with one skin
+	/// wears it in every colour.
 	/// </summary>
 	public void newPiece(int x, int y, int kind, int colour) {
 		GamePiece piece = new GamePiece();
 		piece.pd = pieceTypes[kind];
 		piece.slotNum = colour;
 		piece.master = board[x, y];
-		piece.thisPiece = place((GameObject)Instantiate(piece.pd.skin[(colour < 0) ? 0 : colour]), x, y, -1);
+		piece.thisPiece = place((GameObject)Instantiate(piece.pd.skin[(colour < 0 || piece.pd.skin.Length == 1) ? 0 : colour]), x, y, -1);
 		piece.thisPiece.tag = kindTags[kind];
 		piece.thisPiece.AddComponent<BoxCollider>();
 		piece.thisPiece.AddComponent<PieceTracker>().arrayRef = new int[] {x, y};
@@ -166,7 +167,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	int colourAt(int x, int y) {
-		if (x < 0 || y < 0 || x >= board.GetLength(0) || y >= board.GetLength(1) || board[x, y].piece == null)
+		if (x < 0 || y < 0 || x >= board.GetLength(0) || y >= board.GetLength(1) || board[x, y].piece == null || board[x, y].piece.pd is SpecialFive)
 			return -1;
 		return board[x, y].piece.slotNum;
 	}

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A piece on the board. slotNum is its colour; -1 for the kinds without one (special five,
-/// treasure), which never join a line or a colour power.
+/// A piece on the board. slotNum is its colour; -1 for the treasure, which has none. A special
+/// five keeps the colour its level data gives, read when a booster hits it, but never joins a
+/// line or a colour power.
 /// </summary>
 public class GamePiece {
 	public GameObject thisPiece;

@@ -273,7 +273,7 @@ public class InitializeParseUser : MonoBehaviour
                 Debug.Log("-----Key name ::" + key);
 				
                 int[] HighScoresplayed = PlayerPrefsX.GetIntArray("HighScore", 0, LevelController.TOTAL_LEVELS);
-                HighScoresplayed[int.Parse(key.Substring(5))] = int.Parse(ParseUser.CurrentUser[key].ToString());
+                HighScoresplayed[int.Parse(key.Substring(5)) - 1] = int.Parse(ParseUser.CurrentUser[key].ToString());
                 PlayerPrefsX.SetIntArray("HighScore", HighScoresplayed);
 
                 Debug.Log("current levelscore can't push to parse <<::" + key + "::" + value);

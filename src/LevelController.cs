@@ -39,7 +39,7 @@ public class LevelController : MonoBehaviour {
 		// A first run has no unlocked level yet: this saves level 1 as unlocked and the zeroed best
 		// scores.
 		StoreManager.SetPrefs();
-		// The first ring to start on this visit renumbers the level buttons.
+		// The first ring to start on this visit starts the numbering afresh; each ring numbers its own buttons.
 		LevelManager.firstTimeOnly = true;
 	}
 

@@ -27,7 +27,8 @@ IEnumerator  Start ()
 		month = PlayerPrefs.GetInt ("Month", month);
 		year = PlayerPrefs.GetInt ("Year", year);
 		test=PlayerPrefs.GetString("test",test);
-		if (min != 0) {
+		// A year of 0 means nothing was saved; any saved time, at minute 0 too, is restored.
+		if (year != 0) {
 			currenttime = new DateTime (year, month, day, hour, min, sec,msec);
 		}
 		nexttime = currenttime.AddHours (maintime);

@@ -21,13 +21,14 @@ public class PieceDefinition : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The positions of the pieces of one colour, taken at the time of the call.
+	/// The positions of the pieces of one colour, taken at the time of the call; a special five
+	/// keeps its colour out of the colour powers.
 	/// </summary>
 	protected static List<int[]> cellsOfColour(int colour) {
 		List<int[]> found = new List<int[]>();
 		for (int x = 0; x < gm.board.GetLength(0); x++)
 			for (int y = 0; y < gm.board.GetLength(1); y++)
-				if (colour >= 0 && gm.board[x, y].piece != null && gm.board[x, y].piece.slotNum == colour)
+				if (colour >= 0 && gm.board[x, y].piece != null && gm.board[x, y].piece.slotNum == colour && !(gm.board[x, y].piece.pd is SpecialFive))
 					found.Add(new int[] {x, y});
 		return found;
 	}

@@ -172,6 +172,8 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
                 PanelDefinition _panelDefinition = _boardPanel.pnd;
                 if ((_gamePiece.thisPiece.tag == "treasure")) {
                     WinningConditions.obj.treasuresCollected++;
+                    WinningConditions.obj.treasureList.Remove(_gamePiece);
+                    WinningConditions.obj.treasureCollectionDone();
                 }
                 gm.board[arrayRef[0], arrayRef[1]].forceDestroyBox();
                 HorizontalPiece.mee.doHorizontalPower(arrayRef);

@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Shows which pre-level boosters are selected. Each Show/Deselect pair sets its booster's flag in
 /// StoreManager (ColorBomb is booster 1, HR_Power booster 3, VR_Power booster 2, as BoosterPanel
-/// pairs them) and switches that booster's selected mark.
+/// pairs them) and switches that booster's selected mark. Each frame the marks follow the flags, so
+/// a flag cleared elsewhere (TargetBoard.MoveTarget, HideTarget) hides its mark.
 /// </summary>
 public class SelectedBoosterAnim : MonoBehaviour {
 
@@ -19,6 +20,12 @@ public class SelectedBoosterAnim : MonoBehaviour {
 		ColorBoosterMark.SetActive(false);
 		HorizontalPowerMark.SetActive(false);
 		VerticlePowerMark.SetActive(false);
+	}
+
+	void Update () {
+		ColorBoosterMark.SetActive(StoreManager.isBooster1_selected >= 1);
+		HorizontalPowerMark.SetActive(StoreManager.isBooster3_selected >= 1);
+		VerticlePowerMark.SetActive(StoreManager.isBooster2_selected >= 1);
 	}
 
 	public void ShowColorBooster () {

@@ -233,8 +233,8 @@ public class Spinit : MonoBehaviour {
 				}
 				else
 				{
-					// Pass 6: angles 324 to 359 and 0 to 53.
-					if(((spinAngle>=324) && (spinAngle<=359))||((spinAngle>=0) && (spinAngle<=53)))
+					// Pass 6: angles 324 to 360 and 0 to 53.
+					if(((spinAngle>=324) && (spinAngle<=360))||((spinAngle>=0) && (spinAngle<=53)))
 					{
 						print ("---------spin complete partnum 222------------"+partnum);
 						

@@ -82,6 +82,7 @@ public class iTween : MonoBehaviour
 		if (from)
 		{
 			tw.begun = true;
+			tw.EndOthers();
 			if (kind == Kind.Fade)
 			{
 				tw.Gather();
@@ -117,6 +118,7 @@ public class iTween : MonoBehaviour
 	void Begin()
 	{
 		begun = true;
+		EndOthers();
 		if (kind == Kind.Fade)
 		{
 			Gather();
@@ -149,6 +151,13 @@ public class iTween : MonoBehaviour
 				Set(Vector3.Lerp(start, end, p));
 				break;
 		}
+	}
+
+	/// <summary>A tween that starts ends the object's running tweens of its kind, but for looping ones.</summary>
+	void EndOthers()
+	{
+		foreach (iTween tw in GetComponentsInChildren<iTween>(true))
+			if (tw.gameObject == gameObject && tw != this && tw.kind == kind && tw.begun && !tw.done && tw.loop == 0) tw.End();
 	}
 
 	void End()

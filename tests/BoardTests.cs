@@ -86,7 +86,7 @@ public class BoardTests : GameTest
 						: tag == "zpow_gem" ? anyColour((p, q) => Math.Abs(p - a) < 2 && Math.Abs(q - b) < 2)
 						: tag == "specialFive" || isColour(a, b)) :
 					i == 2 ? dy == 0 : i == 3 ? dx == 0 : i == 4 ? dx * dy == 0 :
-					i == 6 ? (tag == "h_gem" ? dy < 2 : tag == "v_gem" ? dx < 2 : tag == "zpow_gem" ? Math.Max(dx, dy) < 3 : Math.Max(dx, dy) < 2) :
+					i == 6 ? (tag == "specialFive" ? anyColour((p, q) => Math.Abs(p - a) < 2 && Math.Abs(q - b) < 2) : tag == "h_gem" ? dy < 2 : tag == "v_gem" ? dx < 2 : tag == "zpow_gem" ? Math.Max(dx, dy) < 3 : Math.Max(dx, dy) < 2) :
 					false;
 				string want = cleared ? "." : i == 5 && dx == 0 && (b == y || b == y + 1) ? before[x, 2 * y + 1 - b]
 					: i == 7 && isColour(a, b) ? before[a, b].Replace(colour, "Black_") : before[a, b];
@@ -94,7 +94,16 @@ public class BoardTests : GameTest
 			}
 		Assert.Equal(1, Saved()[i]);
 		Assert.Equal("1", Label(i));
-		Assert.Equal(0f, GameObject.Find(Boosters[i]).transform.localPosition.y);
+		// Spent, the booster is let go: the bar is back to normal and a plain tap fires nothing.
+		Assert.Equal("None", Extrapack_btns.selectedPowerIs);
+		Assert.All(ExtraPack.mee.specialPacks_btns, button => Assert.Equal(0f, button.transform.localPosition.y));
+		Board left = gm.board.Cast<Board>().FirstOrDefault(cell => cell.piece != null);
+		if (left != null) Engine.Tap(left.piece.thisPiece);
+		Engine.Run(0.5f);
+		Assert.Equal(after, Cells());
+		Assert.Equal(1, Saved()[i]);
+		// The colour changer has drawn its next colour.
+		if (i == 7) Assert.NotNull(ExtraPack.mee.colorchangerPwr.GetComponent<SpriteRenderer>().sprite);
 		NoScriptErrors();
 	}
 
@@ -132,7 +141,7 @@ public class BoardTests : GameTest
 		a.SendMessage("OnMouseUp");
 		Engine.Frame(1 / 30f);
 		Assert.Equal(a, P(3, 2));
-		Assert.False(b);
+		Assert.False(b.activeSelf);
 		Assert.True(gm.board[2, 2].piece == null && gm.board[2, 3].piece == null && gm.board[2, 4].piece == null);
 		// Tapping (1,3) then (1,4) swaps them, makes no line, and is undone.
 		GameObject c = P(1, 3), d = P(1, 4);
@@ -162,14 +171,14 @@ public class BoardTests : GameTest
 		// None owned: the confirm shows; confirming buys 3 for 100 coins.
 		Engine.Tap(GameObject.Find(StoreManager.MAGICBALL));
 		Assert.True(confirm.activeSelf);
-		Extrapack_btns.ConformPurchasesBooster();
+		Engine.Tap(GameObject.Find("ConfirmBtn"));
 		Assert.False(confirm.activeSelf);
 		Assert.Equal("50", GameObject.Find("totalcoins").GetComponent<TextMesh>().text);
 		Assert.Equal("3", Label(1));
 		Assert.Equal(3, Saved()[1]);
 		// 50 coins are too few: the store slides in and nothing is bought.
 		Engine.Tap(GameObject.Find(StoreManager.CHOCOGRID));
-		Extrapack_btns.ConformPurchasesBooster();
+		Engine.Tap(GameObject.Find("ConfirmBtn"));
 		Engine.Run(1);
 		Assert.Equal(0f, GameObject.Find("StorePage").transform.position.y, 3);
 		Assert.Equal(50, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
@@ -190,20 +199,22 @@ public class BoardTests : GameTest
 		Assert.False(BoosterStrip.obj.lolipopanim.activeSelf);
 	}
 
-	/// <summary>The magic ball (1) and the chocogrid (6) on level 15's h_gem (2,6), v_gem (6,6), bomb (4,4), special five (4,2).</summary>
+	/// <summary>The magic ball (1) and the chocogrid (6) on level 15's h_gem (2,6), v_gem (6,6), bomb (4,4), special five (4,2, White).</summary>
 	[Theory]
 	[InlineData(1, 2, 6)] [InlineData(1, 6, 6)] [InlineData(1, 4, 4)] [InlineData(1, 4, 2)]
-	[InlineData(6, 2, 6)] [InlineData(6, 6, 6)] [InlineData(6, 4, 4)]
+	[InlineData(6, 2, 6)] [InlineData(6, 6, 6)] [InlineData(6, 4, 4)] [InlineData(6, 4, 2)]
 	public void Booster_OnSpecialPiece(int i, int x, int y)
 	{
 		Check(i, x, y);
 	}
 
-	[Fact]
-	public void Lollipop_OnTreasure_FinishesLevel()
+	/// <summary>The lollipop (0) or the chocoplus (4) on level 15's one treasure (4,8).</summary>
+	[Theory]
+	[InlineData(0)] [InlineData(4)]
+	public void TreasureTaken_FinishesLevel(int i)
 	{
 		GameManager gm = Open(15);
-		Use(0, 4, 8);
+		Use(i, 4, 8);
 		Engine.Run(1);
 		Assert.Null(gm.board[4, 8].piece);
 		// The level is won: the bar ignores taps and the complete popup follows the run-off.
@@ -262,9 +273,16 @@ public class BoardTests : GameTest
 		Engine.Run(1.2f);
 		Assert.Equal(0, pet.GetInteger("AnimType"));
 		Assert.Equal(Color.grey, area.targetSets[8].targetMetrial.color);
+		// The boxes go one after another; their holder stays.
+		GameObject[] boxes = area.targetSets[8].boxes;
 		area.destroySet(8);
-		Engine.Run(1);
-		Assert.All(area.targetSets[8].boxes, box => Assert.False(box));
+		Engine.Run(0.15f);
+		Assert.Equal(new[] { false, true, true }, boxes.Select(box => (bool)box));
+		Engine.Run(0.1f);
+		Assert.Equal(new[] { false, false, true }, boxes.Select(box => (bool)box));
+		Engine.Run(0.1f);
+		Assert.All(boxes, box => Assert.False(box));
+		Assert.True(area.targetSets[8].targetBoxes);
 		area.LFinishMoveCamera();
 		Assert.True(area.PlayAreaFade.activeSelf);
 		Engine.Run(3.5f);

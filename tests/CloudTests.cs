@@ -57,11 +57,11 @@ public class CloudTests : GameTest
 		InitializeParseUser p = InitializeParseUser.mee;
 		string lv = StoreManager.levelsUnlockedStr, st = StoreManager.levelstarsStr;
 
-		// a higher cloud score is kept in the local high scores, the cloud keeps its own
+		// a higher cloud score is kept in the local high scores (level 3 at index 2), the cloud keeps its own
 		p.saveUserDataToParse("level3", 900);
 		PlayerPrefsX.SetIntArray("HighScore", new int[LevelController.TOTAL_LEVELS]);
 		p.saveUserDataToParse("level3", 200);
-		Assert.Equal(900, PlayerPrefsX.GetIntArray("HighScore", 0, LevelController.TOTAL_LEVELS)[3]);
+		Assert.Equal(new[] { 0, 0, 900 }, PlayerPrefsX.GetIntArray("HighScore", 0, LevelController.TOTAL_LEVELS).Take(3));
 		Assert.Single(Users("level3", 900));
 
 		// the higher unlocked level wins both ways; other keys are saved
@@ -104,10 +104,12 @@ public class CloudTests : GameTest
 		FBMainMenu.ShoouldShowScores = false;
 		PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, 2);
 		PlayerPrefs.SetString(StoreManager.levelstarsStr, "1200");
+		Load(Scenes.LevelSelection);
 		FB.SignIn("fb1", "Ann");
 
+		// linked on the level map, which then stands on the merged level
 		InitializeParseUser.mee.StartCoroutine(InitializeParseUser.mee.LinkFacebookUser(0));
-		RunUntil(() => PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr) == 9
+		RunUntil(() => CurveLoop.StandOnLevel == 9 && PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr) == 9
 			&& Users("FBUserID", "fb1").Any(u => "Ann".Equals(u["myname"])), 60);
 		Assert.Equal("3330" + new string('0', 11), PlayerPrefs.GetString(StoreManager.levelstarsStr));
 		NoScriptErrors();

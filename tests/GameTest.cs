@@ -39,6 +39,16 @@ public abstract class GameTest
 		Assert.True(done(), "condition not reached within " + seconds + " s of game time");
 	}
 
+	/// <summary>A tap on the level map: the press and release reach the drum, the button gets its OnMouse calls.</summary>
+	protected static void Click(string button)
+	{
+		Input.Press(Input.mousePosition);
+		Engine.Frame(1 / 30f);
+		Input.Release(Input.mousePosition);
+		Engine.Tap(GameObject.Find(button));
+		Engine.Run(0.5f);
+	}
+
 	protected static void NoScriptErrors()
 	{
 		Assert.True(Engine.errors.Count == 0, Engine.errors.Count == 0 ? "" : Engine.errors[0].ToString());

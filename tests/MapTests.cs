@@ -32,16 +32,6 @@ public class MapTests : GameTest
 		Engine.Frame(Dt);
 	}
 
-	/// <summary>A tap: the press and release reach the drum, the button gets its OnMouse calls.</summary>
-	static void Click(string button)
-	{
-		Input.Press(Input.mousePosition);
-		Engine.Frame(Dt);
-		Input.Release(Input.mousePosition);
-		Engine.Tap(GameObject.Find(button));
-		Engine.Run(0.5f);
-	}
-
 	[Fact]
 	public void Drum()
 	{
@@ -133,26 +123,37 @@ public class MapTests : GameTest
 	public void BoosterPanelSelectsOrBuys()
 	{
 		PlayerPrefs.SetInt(StoreManager.BOOSTER_KEY1, 1);
-		Map(5);
+		Map(10);
+		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 40);
+		Click("LVBtn10");
+		TargetBoard tb = TargetBoard.obj;
 		BoosterPanel bp = BoosterPanel.obj;
 		GameObject mark = SelectedBoosterAnim.obj.ColorBoosterMark;
-		bp.DisplayBooster("ColorBomb");
+		// ColorBomb is owned: a tap selects it, the next deselects it.
+		Engine.Tap(tb.Booster1_Unlock);
 		Assert.Equal(1, StoreManager.isBooster1_selected);
 		Assert.True(mark.activeSelf);
-		bp.DisplayBooster("ColorBomb");
+		Engine.Tap(tb.Booster1_Unlock);
 		Assert.Equal(0, StoreManager.isBooster1_selected);
 		Assert.False(mark.activeSelf || bp.gameObject.activeSelf);
 
-		StoreManager.SET_BOOSTER1(0);
-		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 40);
-		bp.DisplayBooster("ColorBomb");
-		Assert.True(bp.gameObject.activeSelf && bp.booster1.activeSelf);
-		Assert.Equal("MEGA TIDE", Text(bp.boostername_title));
-		bp.PurchaseBooster();
+		// HR_Power is not: its tap clears every selection, marks too, and opens the panel.
+		Engine.Tap(tb.Booster1_Unlock);
+		Engine.Tap(tb.Booster2_Unlock);
+		Engine.Frame(Dt);
+		Assert.Equal(0, StoreManager.isBooster1_selected);
+		Assert.False(mark.activeSelf);
+		Assert.True(bp.gameObject.activeSelf && bp.booster3.activeSelf);
+		Assert.Equal("STRIPED SHELL", Text(bp.boostername_title));
+		Engine.Tap(bp.closebtn);
+		Engine.Run(1.1f);
+		Assert.False(bp.gameObject.activeSelf);
+		Engine.Tap(tb.Booster2_Unlock);
+		Engine.Tap(GameObject.Find("BuyButton"));
 		Engine.Run(1.5f);
 		Assert.Equal(15, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
-		Assert.Equal(3, StoreManager.GET_BOOSTER1_SAVED());
-		Assert.Equal("3", Text(TargetBoard.obj.Booster1_plustext));
+		Assert.Equal(3, StoreManager.GET_BOOSTER3_SAVED());
+		Assert.Equal("3", Text(tb.Booster2_plustext));
 		Assert.Equal("15", Text(bp.TotalCoins));
 		Assert.False(bp.gameObject.activeSelf);
 		NoScriptErrors();
@@ -191,8 +192,9 @@ public class MapTests : GameTest
 		Click("LVBtn1");
 		Assert.False(TargetBoard.obj.LifesPage.activeSelf);
 		Engine.Tap(TargetBoard.obj.PlayButton);
-		Engine.Run(1);
+		Engine.Run(2);
 		Assert.True(TargetBoard.obj.LifesPage.activeSelf);
+		Assert.Equal(1, GameObject.Find("GetmorelifeBT").transform.localScale.x, 3);
 		Assert.Equal(Scenes.LevelSelection, Application.loadedLevelName);
 		Assert.Equal(0, PlayerPrefs.GetInt("GameLifes"));
 		NoScriptErrors();
@@ -205,8 +207,9 @@ public class MapTests : GameTest
 		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 20);
 		GameObject store = gempPopUi.mee.gameObject;
 		float y = store.transform.position.y;
-		BoosterPanel.obj.DisplayBooster("ColorBomb");
-		BoosterPanel.obj.PurchaseBooster();
+		Click("LVBtn5");
+		Engine.Tap(TargetBoard.obj.Booster1_Unlock);
+		Engine.Tap(GameObject.Find("BuyButton"));
 		Engine.Run(2.5f);
 		Assert.Equal(20, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
 		Assert.Equal(0, StoreManager.GET_BOOSTER1_SAVED());

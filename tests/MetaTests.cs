@@ -146,6 +146,7 @@ public class MetaTests : GameTest
 		PlayerPrefs.SetInt("GameLifes", 0);
 		Map();
 		StoreManager.SaveCoins(150);
+		Click("LVBtn1");
 		Engine.Tap(TargetBoard.obj.PlayButton);
 		GameObject page = TargetBoard.obj.LifesPage;
 		Assert.True(page.activeSelf);
@@ -168,6 +169,7 @@ public class MetaTests : GameTest
 		StoreManager.SaveCoins(20);
 		GameObject store = GameObject.Find("StorePage");
 		Assert.True(store.transform.position.y < -10);
+		Click("LVBtn1");
 		Engine.Tap(TargetBoard.obj.PlayButton);
 		Engine.Frame(F);
 		Engine.Tap(GameObject.Find("GetmorelifeBT"));
@@ -204,12 +206,9 @@ public class MetaTests : GameTest
 		NoScriptErrors();
 	}
 
-	[Fact]
-	public void LifeTimerRestored()
+	/// <summary>Starts the map with two lives and a countdown saved at then, of the given hours.</summary>
+	static void RestartCountdown(DateTime then, float hours)
 	{
-		// A countdown saved an hour ago (of half an hour) is over at the next start: lives refilled.
-		DateTime then = DateTime.Now.AddSeconds(-3610);
-		if (then.Minute == 0) then = then.AddMinutes(-1);
 		PlayerPrefs.SetInt("Hour", then.Hour);
 		PlayerPrefs.SetInt("Minute", then.Minute);
 		PlayerPrefs.SetInt("Second", then.Second);
@@ -218,8 +217,22 @@ public class MetaTests : GameTest
 		PlayerPrefs.SetInt("Year", then.Year);
 		PlayerPrefs.SetString("test", "false");
 		PlayerPrefs.SetInt("GameLifes", 2);
-		Map();
+		Load(Scenes.Title);
+		Load(Scenes.LevelSelection);
+		GameObject.Find("LivesButton").GetComponent<LifeTimer>().maintime = hours;
 		Engine.Run(2.5f);
+	}
+
+	[Fact]
+	public void LifeTimerRestored()
+	{
+		// A countdown of two hours saved at the last full hour (minute 0) runs on after a restart.
+		DateTime now = DateTime.Now;
+		RestartCountdown(now.Date.AddHours(now.Hour), 2);
+		Assert.Equal(2, PlayerPrefs.GetInt("GameLifes"));
+		Assert.StartsWith("01:", Text("lifeTimer"));
+		// One of half an hour saved an hour ago is over at the next start: lives refilled.
+		RestartCountdown(now.AddHours(-1), 0.5f);
 		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
 		Assert.Equal("FULL", Text("lifeTimer"));
 		NoScriptErrors();
@@ -264,7 +277,7 @@ public class MetaTests : GameTest
 	[Fact]
 	public void WheelWrapSlicePays()
 	{
-		// The slice across 0 (324..359 and 0..53), the loop's last pass.
+		// The slice across 0 (324..360 and 0..53), the loop's last pass.
 		Map();
 		StoreManager.SaveCoins(50);
 		SpinTo(340);
@@ -276,6 +289,11 @@ public class MetaTests : GameTest
 		SpinTo(20);
 		Assert.Equal("COLOR BOMB!", Text("spinFinalBonusObjName"));
 		Assert.Equal(65, Coins());
+		// 359.8° rounds to 360, which takes the slice as 0 does.
+		PlayerPrefs.SetInt("SpinCount", 0);
+		Map();
+		SpinTo(359.8f);
+		Assert.Equal("NO LUCK", Text("spinFinalBonusObjName"));
 		NoScriptErrors();
 	}
 

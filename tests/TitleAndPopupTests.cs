@@ -214,7 +214,7 @@ public class TitleAndPopupTests : GameTest
 		Engine.Run(1);
 		Assert.Equal(0, Y(board), 3);
 		Assert.Equal(1, S(F("PlayButton")), 3);
-		BeforeLevelBoard.obj.OnClose();
+		Engine.Tap(F("TB_Close"));
 		Engine.Run(1.1f);
 		Assert.False(board.activeSelf || TargetBoard.obj.popupBlackBg.gameObject.activeSelf);
 
@@ -224,20 +224,20 @@ public class TitleAndPopupTests : GameTest
 		Engine.Run(2.6f);
 		Assert.Equal(0, Y(store), 3);
 		Assert.True(S(buy) == 1 && A(buy) == 1 && S(close) == 1 && A(close) == 1);
-		StorePageAnim.obj.HideButtonAnim();
+		Engine.Tap(close);
 		Engine.Run(1.1f);
+		Assert.Equal(-15, Y(store), 3);
 		Assert.True(S(buy) == 0 && A(buy) == 0 && S(close) == 2);
 
-		TargetBoard.obj.LifesPage.SetActive(true);
+		GameObject lives = TargetBoard.obj.LifesPage;
+		lives.SetActive(true);
 		GameObject refill = F("GetmorelifeBT");
-		Engine.Run(1.1f);
-		Assert.Equal(0, S(refill), 3);
-		GetMoreLifeAnim.obj.ShowLifePage();
 		Engine.Run(1.7f);
 		Assert.True(S(refill) == 1 && A(refill) == 1);
-		GetMoreLifeAnim.obj.HideLifePage();
-		Engine.Run(1);
+		Engine.Tap(lives.transform.FindChild("CloseBt").gameObject);
+		Engine.Run(1.1f);
 		Assert.Equal(0, S(refill), 3);
+		Assert.False(lives.activeSelf);
 
 		BoosterAlertLS.instance.showPowerAlert(1, "Rocket", "clears a row");
 		Engine.Run(0.5f);
@@ -262,6 +262,10 @@ public class TitleAndPopupTests : GameTest
 		PausePage.mee.OnClose(false);
 		Engine.Run(1.1f);
 		Assert.False(pause.activeSelf || PopUpNavigator.obj.blackbg.activeSelf);
+		// Reopened, it slides back into place: the close's unfinished move is over.
+		PausePage.mee.showPopup();
+		Engine.Run(2);
+		Assert.Equal(0, Y(pause), 3);
 
 		RestartBoard.obj.showPopup();
 		Engine.Run(1.5f);

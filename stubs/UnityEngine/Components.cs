@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine (not the engine itself): the built-in components the game's
-// scripts use. Nothing is drawn, heard or simulated; each keeps the state the scripts set and read.
+// scripts use, and the UI button that a scene's button events need. Nothing is drawn, heard or
+// simulated; each keeps the state the scripts set and read.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -147,5 +148,25 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	/// <summary>
+	/// A button as a scene's button events use it: its onClick listeners run when a tap on its
+	/// object ends (OnMouseUpAsButton).
+	/// </summary>
+	public class Button : MonoBehaviour
+	{
+		public class ButtonClickedEvent
+		{
+			internal System.Action listeners;
+			public void AddListener(System.Action call) { listeners += call; }
+		}
+
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+		void OnMouseUpAsButton() { if (onClick.listeners != null) onClick.listeners(); }
 	}
 }

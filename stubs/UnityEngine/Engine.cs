@@ -100,9 +100,10 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += dt) Frame(dt);
 		}
 
-		/// <summary>A tap on an object, as Unity sends it to the object under the pointer.</summary>
+		/// <summary>A tap on an object, as Unity sends it to the object under the pointer; an inactive one takes none.</summary>
 		public static void Tap(GameObject target)
 		{
+			if (!target.activeInHierarchy) return;
 			foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton" }) Send(target, m, null, false, false);
 		}
 

@@ -136,9 +136,3 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 }
-
-namespace UnityEngine.UI
-{
-	/// <summary>The scripts import this namespace and use none of it; a namespace needs one type to exist.</summary>
-	internal class Graphic { }
-}
