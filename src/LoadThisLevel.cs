@@ -32,6 +32,7 @@ public class LoadThisLevel : MonoBehaviour {
 		lvlnum = CurrentLevelNumber;
 		BalaLevelParserXML.currentLevel = lvlnum;
 		TargetBoard.obj.ShowElements(lvlnum);
+		TargetBoard.obj.SelectBoosters.SetActive(true);
 		BeforeLevelBoard.obj.showPopup();
 	}
 

@@ -78,11 +78,10 @@ public class iTween : MonoBehaviour
 		if (kind == Kind.Fade) tw.given.x = F(h.ContainsKey("alpha") ? h["alpha"] : h["a"]);
 		if (kind == Kind.Value) { tw.start.x = F(h["from"]); tw.end.x = F(h["to"]); }
 
-		// A ...From puts the given value on at once and goes back to the value it found.
+		// A ...From puts the given value on at once and goes back to the value it found; like every
+		// tween it starts, ending the others, once its delay is over.
 		if (from)
 		{
-			tw.begun = true;
-			tw.EndOthers();
 			if (kind == Kind.Fade)
 			{
 				tw.Gather();
@@ -114,11 +113,12 @@ public class iTween : MonoBehaviour
 		Step(p);
 	}
 
-	/// <summary>A To or By tween starts from the value found once its delay is over.</summary>
+	/// <summary>A tween starts once its delay is over: a To or By from the value found then, a ...From from its call's values.</summary>
 	void Begin()
 	{
 		begun = true;
 		EndOthers();
+		if (from) return;
 		if (kind == Kind.Fade)
 		{
 			Gather();

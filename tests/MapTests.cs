@@ -67,6 +67,7 @@ public class MapTests : GameTest
 	[Fact]
 	public void LevelButtonOpensItsBoard()
 	{
+		PlayerPrefs.SetInt(StoreManager.BOOSTER_KEY1, 1);
 		PlayerPrefs.SetString(StoreManager.levelstarsStr, "333333333332300");
 		Map(13);
 		TargetBoard tb = TargetBoard.obj;
@@ -81,9 +82,17 @@ public class MapTests : GameTest
 		Assert.Equal("Score 2400", Text(tb.target_Score));
 		Assert.True(tb.star1.activeSelf && tb.star2.activeSelf);
 		Assert.False(tb.star3.activeSelf);
-		Click("LVBtn13"); // the newest level shows no stars
+		Engine.Tap(tb.TB_Close);
+		Engine.Run(1.1f);
+		Assert.False(tb.LS_TargetBoard.activeSelf || tb.SelectBoosters.activeSelf);
+		Click("LVBtn13"); // the newest level shows no stars; the booster slots are back
 		Assert.Equal("13", Text(tb.levelno_text));
 		Assert.False(tb.star1.activeSelf || tb.star2.activeSelf || tb.star3.activeSelf);
+		Engine.Run(0.5f);
+		Assert.True(tb.SelectBoosters.activeSelf);
+		Assert.Equal(1, tb.SelectBoosters.transform.localScale.x, 3);
+		Engine.Tap(tb.Booster1_Unlock);
+		Assert.Equal(1, StoreManager.isBooster1_selected);
 		NoScriptErrors();
 	}
 
