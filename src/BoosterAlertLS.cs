@@ -31,8 +31,12 @@ public class BoosterAlertLS : MonoBehaviour {
 	}
 	
 	
+	// Hidden once the fade-out is over; a show that stops the fade keeps it up.
 	public void deactivateIt(){
-		iTween.FadeTo(gameObject, iTween.Hash("alpha", 0,  "time" ,0.1f , "delay",0 ));
+		iTween.FadeTo(gameObject, iTween.Hash("alpha", 0,  "time" ,0.1f , "delay",0, "oncomplete", "hideIt" ));
+	}
+
+	void hideIt(){
 		gameObject.SetActive(false);
 	}
 }

@@ -56,9 +56,11 @@ public class ComboPopUp : MonoBehaviour
 				
 			
 			
+			// A later combo's popup replaces this one and is left to its own call.
+			GameObject shown = comboObj;
 			yield return new WaitForSeconds(2f);
-			Destroy(comboObj);
-			comboObj = null;
+			Destroy(shown);
+			if (comboObj == shown) comboObj = null;
 		}
 	}
 	

@@ -87,14 +87,13 @@ public class CountTimer : MonoBehaviour {
 		{
 			if(PlayerPrefs.GetInt("notificationValue")==1)
 			{
-				// Fires when lives would be full again. Example: 3 lives gives (5 - 3) * 900 =
-				// 1800 s.
-				PushNotificator.ShowLocalNotification((5 - StoreManager.NoOfLives) * TimeToGetLife);
+				// Fires when lives would be full again: the running clock's rest, then 900 s a life.
+				// Example: 3 lives with the clock 100 s in gives (5 - 3) * 900 - 100 = 1700 s.
+				PushNotificator.ShowLocalNotification((5 - StoreManager.NoOfLives) * TimeToGetLife - (int)(DateTime.Now - CounterTime).TotalSeconds);
 			}
 			Debug.Log("elbelor push --++|| Time to Push "+(5 - StoreManager.NoOfLives) * TimeToGetLife+" notif "+PlayerPrefs.GetInt("notificationValue"));
 		}
-		else
-			StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, 5);
+		StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, 5);
 		PlayerPrefs.SetInt("GameLifes", StoreManager.NoOfLives);
 	}
 	public void GetTimeDifference()

@@ -55,10 +55,9 @@ public class ExtraPack : MonoBehaviour
 
     public void colorbomb()
     {
-        // Random.Range with ints excludes the upper bound, so the result spans 0 to
-        // activeCandyNums; with 5 active candies it picks 0 to 5, and skin needs that many plus
-        // one entries.
-        ColorPowerNumber = Random.Range(0, BalaLevelParserXML.currentLevelVo.activeCandyNums + 1);
+        // Random.Range with ints excludes the upper bound, so the result is one of the level's
+        // colours, 0 to activeCandyNums - 1; with 5 active candies it picks 0 to 4.
+        ColorPowerNumber = Random.Range(0, BalaLevelParserXML.currentLevelVo.activeCandyNums);
         colorchangerPwr.gameObject.GetComponent<SpriteRenderer>().sprite = gm.pieceTypes[0].skin[ColorPowerNumber].GetComponent<SpriteRenderer>().sprite;
     }
 

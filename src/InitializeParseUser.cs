@@ -23,22 +23,37 @@ public class InitializeParseUser : MonoBehaviour
 			id = SystemInfo.deviceUniqueIdentifier;
 			string nId=("T" + id).Substring(0,15);
 			PlayerPrefs.SetString("userID", nId);
+			PlayerPrefs.SetString("userPassword", System.Guid.NewGuid().ToString("N"));
 		}
 	
 		userId=PlayerPrefs.GetString("userID");
+		// The password is this install's own secret, since the user id is public as "myname". An
+		// install from before it was kept still has the user id as its password until it logs in.
+		string password = PlayerPrefs.GetString("userPassword", userId);
 	
 		print("--- InitializedParseUser Start::" + userId);
 		user = new ParseUser()
 		{
 			Username = userId,
-			Password = userId
+			Password = password
 		};
 		user.SignUpAsync().ContinueWith(t =>
 		{
 			print("--- InitializedParseUser Start signup::" + userId);
-			ParseUser.LogInAsync(userId, userId).ContinueWith(tt =>
+			ParseUser.LogInAsync(userId, password).ContinueWith(tt =>
 			{
+				// Refused (no server, or a wrong password): nobody is logged in and nothing is saved.
+				if (tt.IsFaulted) return;
 				print("--- InitializedParseUser Start logged in::" + userId);
+				if (password == userId)
+				{
+					string secret = System.Guid.NewGuid().ToString("N");
+					ParseUser.CurrentUser.Password = secret;
+					ParseUser.CurrentUser.SaveAsync().ContinueWith(s =>
+					{
+						if (!s.IsFaulted) PlayerPrefs.SetString("userPassword", secret);
+					});
+				}
 				if (!ParseUser.CurrentUser.ContainsKey("myname"))
 				{
 					ParseUser.CurrentUser["myname"]=userId;
@@ -316,6 +331,7 @@ public class InitializeParseUser : MonoBehaviour
             {
                 ParseUser.CurrentUser[key] = PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr);
             }
+            ParseUser.CurrentUser.SaveAsync();
 
             if (key.Contains("level") && key.Length < 10)
             {

@@ -38,11 +38,11 @@ IEnumerator  Start ()
 		print (tt.TotalSeconds);
 		if (tt.TotalSeconds > 0) {
 			print (maintime * 60 * 60);
-			// Number of refill periods elapsed, e.g. maintime 0.5 (1800 s) and tt 3600 s gives
-			// 2.0.
+			// Number of refill periods elapsed past the due time, e.g. maintime 0.5 (1800 s) and tt
+			// 3600 s gives 2.0: a life each, beside the one Update gave at the due time.
 			double lifesToIncrease = tt.TotalSeconds / (maintime * 60 * 60);
 			print ("how many times Increased" + lifesToIncrease);
-			Buttonlives.mee.addLife (Buttonlives.maxLifes);
+			Buttonlives.mee.addLife ((int)lifesToIncrease);
 		}
 	}
 	
@@ -61,7 +61,7 @@ IEnumerator  Start ()
 			// left shows "01:05:00".
 			tt = DateTime.Now.Subtract (nexttime);
 			SHOW_COUNTDOWN_TIME = string.Format ("{0:00}:{1:00}:{2:00}", -tt.Hours, -tt.Minutes, -tt.Seconds);
-			if (tt.Seconds > 0) {
+			if (tt.TotalSeconds > 0) {
 				SHOW_COUNTDOWN_TIME = "FULL";
 				test = "true";
 				Buttonlives.mee.addLife (1);

@@ -71,8 +71,8 @@ public class MenuUI : MonoBehaviour {
 			if (rayhit && rayhit.collider != null) {
 				Debug.Log ("I'm hitting " + rayhit.collider.name);
 				// This matches by name, so any collider sharing the play button's name starts the
-				// game.
-				if(rayhit.collider.name==play_btn.name) {
+				// game; a tap while the load is pending starts no second one.
+				if(rayhit.collider.name==play_btn.name && !IsInvoking("LoadGame")) {
 				
 					print ("play now");
 					closeScene();

@@ -21,15 +21,15 @@ public class NoTimeUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Child i starts growing from zero after i × 0.08 s. With four children and time 0.5, the last
-	/// one finishes at 0.24 + 0.5 = 0.74 s.
+	/// Child i starts growing from zero after i × delayInc s. With four children, delayInc 0.08 and
+	/// time 0.5, the last one finishes at 0.24 + 0.5 = 0.74 s.
 	/// </summary>
 	void AnimateAllElements () {
 		delay = 0;
 		for (int i=0; i<transform.childCount; i++) {
 			GameObject childObj = transform.GetChild(i).gameObject;
 			iTween.ScaleFrom (childObj, iTween.Hash ("x", 0, "y", 0, "z", 0, "time", time, "delay", delay));
-			delay+=0.08f;
+			delay+=delayInc;
 		}
 	}
 

@@ -21,15 +21,15 @@ public class NomovesUI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Child i grows from zero after i × 0.08 s over 0.2 s. With four children, the last one
-	/// finishes at 0.24 + 0.2 = 0.44 s.
+	/// Child i grows from zero after i × delayInc s over 0.2 s. With four children and delayInc
+	/// 0.08, the last one finishes at 0.24 + 0.2 = 0.44 s.
 	/// </summary>
 	void AnimateAllElements () {
 		delay = 0;
 		for (int i=0; i<transform.childCount; i++) {
 			GameObject childObj = transform.GetChild(i).gameObject;
 			iTween.ScaleFrom (childObj, iTween.Hash ("x", 0, "y", 0, "z", 0, "time", time, "delay", delay));
-			delay+=0.08f;
+			delay+=delayInc;
 		}
 	}
 	

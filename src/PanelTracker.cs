@@ -22,7 +22,9 @@ public class PanelTracker : UnityEngine.MonoBehaviour {
     }
     
     private void OnEnable() {
-        UnityEngine.BoxCollider _boxCollider = base.gameObject.AddComponent<UnityEngine.BoxCollider>();
+        // Enabled again, the tile keeps the collider it was given.
+        UnityEngine.BoxCollider _boxCollider = base.gameObject.GetComponent<UnityEngine.BoxCollider>();
+        if (!_boxCollider) _boxCollider = base.gameObject.AddComponent<UnityEngine.BoxCollider>();
         // Scaling is skipped when no GameManager exists, which leaves the prefab's own scale.
         if (gm) {
             switch (gm.boardType) {

@@ -175,9 +175,9 @@ public class PlayAreaController : MonoBehaviour {
 			posIndex++;
 		}
 
-		// Uses set 6, the same set as the score goal, so a level with both moves that set twice
-		// and consumes two slots and labels.
-		if(BalaLevelParserXML.currentLevelVo.ShaddedpanelCount > 0)
+		// Uses set 6, the same set as the score goal; a level with both shows it once, in the score
+		// goal's slot.
+		if(BalaLevelParserXML.currentLevelVo.ShaddedpanelCount > 0 && !targetSets[6].set.activeSelf)
 		{
 			Transform _animalSet = targetSets[6].set.transform;
 			
@@ -268,8 +268,8 @@ public class PlayAreaController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Flashes white and grey in 0.3 s steps, about 0.9 s in total, and ends on grey. orgClr is not
-	/// restored. The material is shared, so every renderer using it flashes.
+	/// Flashes white and grey in 0.3 s steps, then orgClr is restored at 1.2 s. The material is
+	/// shared, so every renderer using it flashes.
 	/// </summary>
 	IEnumerator shakeSetColor(Material mtrl,Color orgClr){
 		mtrl.color = Color.white;
@@ -279,6 +279,8 @@ public class PlayAreaController : MonoBehaviour {
 		mtrl.color = Color.white;
 		yield return new WaitForSeconds(.3f);
 		mtrl.color = Color.grey;
+		yield return new WaitForSeconds(.3f);
+		mtrl.color = orgClr;
 	}
 
 	/// <summary>
@@ -326,9 +328,8 @@ public class PlayAreaController : MonoBehaviour {
 			if (targetSets[i].set.activeInHierarchy)
 			{
 				targetSets[i].character.GetComponent<Animator>().SetInteger("AnimType", 2);
-				// Quaternion.EulerAngles reads radians, so 180 here does not mean a half turn in
-				// degrees.
-				targetSets[i].character.transform.rotation = Quaternion.EulerAngles(rot);
+				// A half turn about y, in degrees.
+				targetSets[i].character.transform.rotation = Quaternion.Euler(rot);
 				destroySet(i);
 			}
 			// Every character moves, including ones in hidden sets; each one takes a random 2.5 to

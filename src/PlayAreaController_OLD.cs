@@ -30,7 +30,7 @@ public class PlayAreaController_OLD : MonoBehaviour {
 	public ParticleSystem collapsEffect;
 	int currentRowIndex = 4;
 
-	float[] positions = {42, 64, 84, 104f};
+	float[] positions = {42, 64, 84, 104f, 124};
 	int posIndex = 0;
 	
 	GameObject objToShake;
@@ -78,8 +78,8 @@ public class PlayAreaController_OLD : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same slot allocation as above but with only four slots, so a fifth goal overruns positions.
-	/// The rock, lock and treasure checks here run in a different order.
+	/// Same slot allocation as above, five slots. The rock, lock and treasure checks here run in a
+	/// different order.
 	/// </summary>
 	void ArrageTargetObjs(){
 		if(BalaLevelParserXML.currentLevelVo.score >0){
@@ -173,6 +173,8 @@ public class PlayAreaController_OLD : MonoBehaviour {
 		mtrl.color = Color.white;
 		yield return new WaitForSeconds(.3f);
 		mtrl.color = Color.grey;
+		yield return new WaitForSeconds(.3f);
+		mtrl.color = orgClr;
 	}
 
 	public void destroySet(int _index){
@@ -200,8 +202,9 @@ public class PlayAreaController_OLD : MonoBehaviour {
 		GameManager.gamePaused = true;
 		isMoveCamIsRunning = true;
 		// Advances before it is used, so waypoint 0 is never a target, and pointToMove - 1 in the
-		// later callbacks points at the pet just moved.
+		// later callbacks points at the pet just moved, the current pet.
 		pointToMove ++;
+		currentPet = pointToMove - 1;
 		SomeEffect();
 		Debug.Log("@@@@ *** camera is being moved");
 		StartCoroutine(JumpTo(camWayPoints[pointToMove].gameObject.transform.position));

@@ -345,23 +345,24 @@ public class Spinit : MonoBehaviour {
 					spinFinalTxt2.text="Congrats!";
 					spinFinalTxt3.text="You got a free bomb";
 					int nooOfBoosters3 = UnityEngine.PlayerPrefs.GetInt("myBoosterKey3");
-					// The full-stack text is shown, but execution falls through and the stack is
-					// still set to 3.
+					// A full stack of 3 returns early, so no bomb is granted.
 					if(nooOfBoosters3>=3)
 					{
 						spinFinalTxt2.gameObject.SetActive(false);
 					spinFinalTxt3.text="swap booster stack is full";
 					
+						return;
 					}
 
-						// Sets the stack straight to 3 rather than adding one.
-						StoreManager.SET_BOOSTER3(3);
+						StoreManager.SET_BOOSTER3(nooOfBoosters3+1);
 					break;
 				case 4:
 					spinFinalBonusObjName.text="ANCHOR";
 					spinFinalTxt1.text="Congrats!";
 					spinFinalTxt2.text="You got an anchor";
 					spinFinalTxt3.text="spin again";
+					// The anchor's spin again: the next runSpinWheel turns the wheel once it is idle.
+					spinActive=true;
 					break;
 				case 5:
 					spinFinalBonusObjName.text="FREE LIFES";
@@ -391,7 +392,7 @@ public class Spinit : MonoBehaviour {
 	{
 		print ("spinCloseBtnCLicked");
 			// Only marks the wheel idle; spinning again still needs spinActive, which only initall
-			// sets back.
+			// and the anchor's spin again set back.
 			wheelIdlePos=true;
 		speed=0;
 			iTween.ScaleTo(spinFianlObj,iTween.Hash("x",0,"y",0,"time",0.3f,"easetype",iTween.EaseType.easeInBack));

@@ -89,9 +89,10 @@ public class StoreManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// persistentDataPath is read during static initialization, on the first use of StoreManager.
+	/// persistentDataPath is read when this is read, not during static initialization, which the
+	/// engine may run while it builds a scene, where it refuses engine calls.
 	/// </summary>
-	public static string APP_PERSISTENT_PATH = Application.persistentDataPath +"/chocodata.xml";
+	public static string APP_PERSISTENT_PATH { get { return Application.persistentDataPath +"/chocodata.xml"; } }
 	
 	
 	public static void SetPrefs()

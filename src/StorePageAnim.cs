@@ -37,6 +37,8 @@ public class StorePageAnim : MonoBehaviour {
 	}
 	public void HideButtonAnim()
 	{
+		// A show's pending calls are dropped, so the buttons stay hidden.
+		CancelInvoke();
 		Invoke("BackAnim",0);
 
 		HideClose();

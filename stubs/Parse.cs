@@ -86,6 +86,8 @@ namespace Parse
 				ParseServer.Record r = ParseServer.ById(id) ?? ParseServer.Add(className);
 				id = r.id;
 				Store(r);
+				ParseUser user = this as ParseUser;
+				if (user != null && user.Password != null) r.password = user.Password;
 			}
 			return Task.CompletedTask;
 		}
@@ -142,7 +144,7 @@ namespace Parse
 			set { this["username"] = value; }
 		}
 
-		/// <summary>Sent with SignUpAsync; the server keeps it apart from the data.</summary>
+		/// <summary>Sent with SignUpAsync, and with SaveAsync where set; the server keeps it apart from the data.</summary>
 		public string Password { get; set; }
 
 		/// <summary>The signed-up or logged-in user; null until then.</summary>

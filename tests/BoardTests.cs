@@ -26,6 +26,9 @@ public class BoardTests : GameTest
 		return JMFUtils.gm;
 	}
 
+	/// <summary>The draws start from this seed, one with which a colour changer's draw over the level's colours shows.</summary>
+	const int SEED = 7;
+
 	static GameObject P(int x, int y) { return JMFUtils.gm.board[x, y].piece.thisPiece; }
 	static int[] Saved() { return PlayerPrefsX.GetIntArray(StoreManager.inboosterkey); }
 	static string Label(int i) { return ExtraPack.mee.specialPacks_txt[i].text; }
@@ -60,6 +63,7 @@ public class BoardTests : GameTest
 	/// </summary>
 	static void Check(int i, int x, int y, Action meanwhile = null)
 	{
+		UnityEngine.Random.InitState(SEED);
 		GameManager gm = Open(15);
 		ExtraPack.ColorPowerNumber = 2;
 		string tag = P(x, y).tag, colour = Scenes.Colours[Math.Max(0, gm.board[x, y].piece.slotNum)] + "_";
@@ -102,8 +106,9 @@ public class BoardTests : GameTest
 		Engine.Run(0.5f);
 		Assert.Equal(after, Cells());
 		Assert.Equal(1, Saved()[i]);
-		// The colour changer has drawn its next colour.
+		// The colour changer has drawn its next colour, one of the level's.
 		if (i == 7) Assert.NotNull(ExtraPack.mee.colorchangerPwr.GetComponent<SpriteRenderer>().sprite);
+		if (i == 7) Assert.InRange(ExtraPack.ColorPowerNumber, 0, BalaLevelParserXML.currentLevelVo.activeCandyNums - 1);
 		NoScriptErrors();
 	}
 
@@ -254,8 +259,13 @@ public class BoardTests : GameTest
 	[Fact]
 	public void GoalSets_Placed_Hit_Cleared_LevelComplete()
 	{
-		Open(15);
+		// Level 8: the score goal and the shaded panels share set 6, shown once in the first slot.
+		Open(8);
 		PlayAreaController area = PlayAreaController.mee;
+		Assert.Equal(new[] { 42f, 64f, 84f }, new[] { 6, 0, 3 }.Select(n => area.targetSets[n].set.transform.position.x));
+		Assert.Equal(3, area.textLabels.Count(l => l.activeSelf));
+		Open(15);
+		area = PlayAreaController.mee;
 		int[] goals = { 6, 0, 8, 10, 7 };
 		float[] xs = { 42, 64, 84, 104, 124 };
 		for (int s = 0; s < 11; s++)
@@ -266,13 +276,18 @@ public class BoardTests : GameTest
 		}
 		Assert.All(area.textLabels, l => Assert.True(l.activeSelf));
 		Animator pet = area.targetSets[8].character.GetComponent<Animator>();
+		Material flashed = area.targetSets[8].targetMetrial;
+		flashed.color = new Color(0.2f, 0.4f, 0.6f);
 		area.DamageSet(0, "Rock");
 		Assert.Equal(1, pet.GetInteger("AnimType"));
 		Engine.Frame(1 / 30f);
-		Assert.Equal(Color.white, area.targetSets[8].targetMetrial.color);
-		Engine.Run(1.2f);
+		Assert.Equal(Color.white, flashed.color);
+		Engine.Run(1.1f);
 		Assert.Equal(0, pet.GetInteger("AnimType"));
-		Assert.Equal(Color.grey, area.targetSets[8].targetMetrial.color);
+		Assert.Equal(Color.grey, flashed.color);
+		// The flash over, the set's own colour is back.
+		Engine.Run(0.3f);
+		Assert.Equal(new Color(0.2f, 0.4f, 0.6f), flashed.color);
 		// The boxes go one after another; their holder stays.
 		GameObject[] boxes = area.targetSets[8].boxes;
 		area.destroySet(8);
@@ -285,6 +300,8 @@ public class BoardTests : GameTest
 		Assert.True(area.targetSets[8].targetBoxes);
 		area.LFinishMoveCamera();
 		Assert.True(area.PlayAreaFade.activeSelf);
+		// The characters of the shown sets turn round, a half turn.
+		Assert.Equal(180, area.targetSets[8].character.transform.eulerAngles.y, 3);
 		Engine.Run(3.5f);
 		Assert.False(area.PlayAreaFade.activeSelf);
 		Assert.False(PopUpNavigator.obj.levelComplete.activeSelf);
@@ -296,7 +313,7 @@ public class BoardTests : GameTest
 	[Fact]
 	public void GoalSetsOld_Placed_Hit_Cleared_LevelComplete()
 	{
-		Open(1);
+		Open(15);
 		PlayAreaController_OLD old = null;
 		Engine.Build(() =>
 		{
@@ -304,11 +321,22 @@ public class BoardTests : GameTest
 			old.petRays = new GameObject("petRays");
 			old.anim = old.gameObject.AddComponent<Animation>();
 			old.PlayAreaFade = new GameObject("PlayAreaFade");
+			old.fadeScreen = new GameObject("fadeScreen");
 			old.boxes = new GameObject[0];
-			old.textLabels = Enumerable.Range(0, 4).Select(n => new GameObject("label" + n)).ToArray();
-			GameObject pet = new GameObject("pet");
-			pet.AddComponent<Rigidbody>();
-			old.pets = new[] { pet.AddComponent<Animator>() };
+			old.textLabels = Enumerable.Range(0, 5).Select(n => new GameObject("label" + n)).ToArray();
+			old.camWayPoints = Enumerable.Range(0, 3).Select(n =>
+			{
+				GameObject point = new GameObject("point" + n);
+				point.transform.position = new Vector3(10 * n, 0, 0);
+				return point;
+			}).ToArray();
+			old.pets = Enumerable.Range(0, 2).Select(n =>
+			{
+				GameObject pet = new GameObject("pet" + n);
+				pet.transform.parent = new GameObject("holder" + n).transform;
+				pet.AddComponent<Rigidbody>();
+				return pet.AddComponent<Animator>();
+			}).ToArray();
 			old.collapsEffect = new GameObject("collapsEffect").AddComponent<ParticleSystem>();
 			old.targetSets = new PlayAreaController_OLD.TargetSet[11];
 			for (int s = 0; s < 11; s++)
@@ -319,16 +347,24 @@ public class BoardTests : GameTest
 				old.targetSets[s] = new PlayAreaController_OLD.TargetSet { set = set, targetBoxes = boxes, targetMetrial = new Material() };
 			}
 		});
-		// Level 1: the score goal, then colour 0.
-		for (int s = 0; s < 11; s++) Assert.Equal(s == 6 || s == 0, old.targetSets[s].set.activeSelf);
-		Assert.Equal(new[] { 42f, 64f }, new[] { old.targetSets[6].set.transform.position.x, old.targetSets[0].set.transform.position.x });
-		Assert.Equal(new[] { true, true, false, false }, old.textLabels.Select(l => l.activeSelf));
+		// Level 15's five goals in this controller's order: score, colour 0, treasure, rock, frost.
+		int[] goals = { 6, 0, 7, 8, 10 };
+		for (int s = 0; s < 11; s++) Assert.Equal(goals.Contains(s), old.targetSets[s].set.activeSelf);
+		Assert.Equal(new[] { 42f, 64f, 84f, 104f, 124f }, goals.Select(s => old.targetSets[s].set.transform.position.x));
+		Assert.All(old.textLabels, l => Assert.True(l.activeSelf));
 		old.DamageSet(0, "White_Gem");
 		Engine.Frame(1 / 30f);
 		Assert.Equal(Color.white, old.targetSets[0].targetMetrial.color);
 		old.destroySet(0);
 		Engine.Run(1);
 		Assert.Equal(0, old.targetSets[0].set.transform.childCount);
+		// Each camera move jumps the next pet to the next way point.
+		for (int n = 1; n <= 2; n++)
+		{
+			old.moveCameraOld2();
+			Engine.Run(7);
+			Assert.Equal(old.camWayPoints[n].transform.position, old.pets[n - 1].transform.parent.position);
+		}
 		old.LFinishMoveCamera();
 		Assert.True(old.PlayAreaFade.activeSelf);
 		Engine.Run(4.5f);

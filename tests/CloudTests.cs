@@ -27,7 +27,9 @@ public class CloudTests : GameTest
 	public void SignUpLogsInAndSavesName()
 	{
 		string id = Menu();
-		ParseUser back = ParseUser.LogInAsync(id, id).Result;
+		// The public user id is not the password: the install's own secret is.
+		Assert.True(ParseUser.LogInAsync(id, id).IsFaulted);
+		ParseUser back = ParseUser.LogInAsync(id, PlayerPrefs.GetString("userPassword")).Result;
 		Assert.Equal(id, back["myname"]);
 		NoScriptErrors();
 	}
@@ -47,6 +49,10 @@ public class CloudTests : GameTest
 		RunUntil(() => Users("username", "Tdevice").Single().UpdatedAt > signedUp, 60);
 		Assert.Equal("Tdevice", ParseUser.CurrentUser.Username);
 		Assert.Equal("Old", Users("username", "Tdevice").Single()["myname"]);
+		// The old password, the user id, has moved to a secret of the install's own.
+		RunUntil(() => PlayerPrefs.HasKey("userPassword"), 5);
+		Assert.True(ParseUser.LogInAsync("Tdevice", "Tdevice").IsFaulted);
+		Assert.False(ParseUser.LogInAsync("Tdevice", PlayerPrefs.GetString("userPassword")).IsFaulted);
 		NoScriptErrors();
 	}
 

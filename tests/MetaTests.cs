@@ -231,9 +231,9 @@ public class MetaTests : GameTest
 		RestartCountdown(now.Date.AddHours(now.Hour), 2);
 		Assert.Equal(2, PlayerPrefs.GetInt("GameLifes"));
 		Assert.StartsWith("01:", Text("lifeTimer"));
-		// One of half an hour saved an hour ago is over at the next start: lives refilled.
+		// One of half an hour saved an hour ago is over at the next start: a life for each half hour.
 		RestartCountdown(now.AddHours(-1), 0.5f);
-		Assert.Equal(5, PlayerPrefs.GetInt("GameLifes"));
+		Assert.Equal(4, PlayerPrefs.GetInt("GameLifes"));
 		Assert.Equal("FULL", Text("lifeTimer"));
 		NoScriptErrors();
 	}
@@ -271,6 +271,15 @@ public class MetaTests : GameTest
 		Engine.Run(1);
 		Assert.Equal(at, wheel.eulerAngles.z);
 		Assert.Equal(1, StoreManager.GET_BOOSTER1_SAVED());
+		// The anchor says spin again: the next spin turns the wheel and pays.
+		PlayerPrefs.SetInt("SpinCount", 0);
+		Map();
+		SpinTo(250);
+		Assert.Equal("ANCHOR", Text("spinFinalBonusObjName"));
+		Spinit.mee.closeSpinFinalDisplay();
+		SpinTo(110);
+		Assert.Equal("DIAMOND!", Text("spinFinalBonusObjName"));
+		Assert.Equal(2, StoreManager.GET_BOOSTER1_SAVED());
 		NoScriptErrors();
 	}
 

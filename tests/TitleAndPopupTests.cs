@@ -244,6 +244,7 @@ public class TitleAndPopupTests : GameTest
 		Assert.True(F("pwer2").activeSelf && F("pwer1") == null && A(F("pwer2")) == 1);
 		Assert.Equal("Rocket", F("BoosterAlert").GetComponent<BoosterAlertLS>().title.text);
 		BoosterAlertLS.instance.deactivateIt();
+		Engine.Run(0.2f);
 		Assert.Null(F("BoosterAlert"));
 		NoScriptErrors();
 	}
