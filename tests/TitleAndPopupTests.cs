@@ -263,10 +263,11 @@ public class TitleAndPopupTests : GameTest
 		PausePage.mee.OnClose(false);
 		Engine.Run(1.1f);
 		Assert.False(pause.activeSelf || PopUpNavigator.obj.blackbg.activeSelf);
-		// Reopened, it slides back into place: the close's unfinished move is over.
+		// Reopened, it slides back into place, its items grown back: the close's unfinished tweens are over.
 		PausePage.mee.showPopup();
 		Engine.Run(2);
 		Assert.Equal(0, Y(pause), 3);
+		Assert.Equal(1, S(pause.transform.GetChild(2).gameObject), 3);
 
 		RestartBoard.obj.showPopup();
 		Engine.Run(1.5f);
