@@ -5,7 +5,7 @@ using Parse;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Cloud save (job 24) and the invite overlay (job 23).</summary>
+/// <summary>Cloud save and the invite overlay.</summary>
 public class CloudTests : GameTest
 {
 	static List<ParseUser> Users(string key, object value)

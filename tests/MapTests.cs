@@ -3,7 +3,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-/// <summary>The level map (jobs 5 to 9): the drum, level buttons, the pre-level board, its boosters, Play.</summary>
+/// <summary>The level map: the drum, level buttons, the pre-level board, its boosters, Play.</summary>
 public class MapTests : GameTest
 {
 	const float Dt = 1 / 30f;

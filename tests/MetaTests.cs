@@ -41,7 +41,7 @@ public class MetaTests : GameTest
 		Engine.Run(1);
 	}
 
-	// ---- job 10 ----
+	// ---- coins and boosters kept ----
 	[Fact]
 	public void CoinsKept()
 	{
@@ -82,7 +82,7 @@ public class MetaTests : GameTest
 		NoScriptErrors();
 	}
 
-	// ---- job 11 ----
+	// ---- lives ----
 	[Fact]
 	public void Lives()
 	{
@@ -139,7 +139,7 @@ public class MetaTests : GameTest
 		NoScriptErrors();
 	}
 
-	// ---- job 12 ----
+	// ---- refill lives ----
 	[Fact]
 	public void RefillLives()
 	{
@@ -189,7 +189,7 @@ public class MetaTests : GameTest
 		NoScriptErrors();
 	}
 
-	// ---- job 13 ----
+	// ---- hours-based life timer ----
 	[Fact]
 	public void LifeTimerCountdown()
 	{
@@ -238,7 +238,7 @@ public class MetaTests : GameTest
 		NoScriptErrors();
 	}
 
-	// ---- job 14 ----
+	// ---- daily timer ----
 	[Fact]
 	public void DailyTimer()
 	{
@@ -251,7 +251,7 @@ public class MetaTests : GameTest
 		NoScriptErrors();
 	}
 
-	// ---- job 15 ----
+	// ---- prize wheel ----
 	[Fact]
 	public void PrizeWheel()
 	{
@@ -306,7 +306,7 @@ public class MetaTests : GameTest
 		NoScriptErrors();
 	}
 
-	// ---- job 23 ----
+	// ---- exit overlay ----
 	[Fact]
 	public void ExitOverlay()
 	{
