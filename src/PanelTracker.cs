@@ -23,17 +23,17 @@ public class PanelTracker : UnityEngine.MonoBehaviour {
     
     private void OnEnable() {
         // Enabled again, the tile keeps the collider it was given.
-        UnityEngine.BoxCollider _boxCollider = base.gameObject.GetComponent<UnityEngine.BoxCollider>();
-        if (!_boxCollider) _boxCollider = base.gameObject.AddComponent<UnityEngine.BoxCollider>();
+        UnityEngine.BoxCollider _boxCollider = gameObject.GetComponent<UnityEngine.BoxCollider>();
+        if (!_boxCollider) _boxCollider = gameObject.AddComponent<UnityEngine.BoxCollider>();
         // Scaling is skipped when no GameManager exists, which leaves the prefab's own scale.
         if (gm) {
             switch (gm.boardType) {
                 case BoardType.Square:
                 default:
-                    JMFUtils.autoScale(base.gameObject);
+                    JMFUtils.autoScale(gameObject);
                     break;
                 case BoardType.Hexagon:
-                    JMFUtils.autoScaleHexagon(base.gameObject);
+                    JMFUtils.autoScaleHexagon(gameObject);
                     break;
             }
         }

@@ -8,7 +8,6 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
     /// piece's own arrayRef array.
     /// </summary>
     private static int[] dragOrigin;
-    private Board _boardd;
     public static bool inpowerupmode;
     public static bool isBeingDragged = false;
     [UnityEngine.HideInInspector]
@@ -30,11 +29,11 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
         // This compares array references, not coordinates, so re-entering the origin piece does
         // not end the drag. Entering any other piece ends it, but the swap only happens when that
         // piece is a neighbour of the origin.
-        if (PieceTracker.isBeingDragged && PieceTracker.dragOrigin != arrayRef) {
-            if (gm.iBoard(PieceTracker.dragOrigin).allNeighbourBoards.Contains(gm.iBoard(arrayRef))) {
-                gm.draggedFromHere(PieceTracker.dragOrigin, arrayRef);
+        if (isBeingDragged && dragOrigin != arrayRef) {
+            if (gm.iBoard(dragOrigin).allNeighbourBoards.Contains(gm.iBoard(arrayRef))) {
+                gm.draggedFromHere(dragOrigin, arrayRef);
             }
-            PieceTracker.isBeingDragged = false;
+            isBeingDragged = false;
         }
     }
     
@@ -61,24 +60,22 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
     /// then drops by one, the whole array is saved, and the label shows "+" once stock is below 1.
     /// </summary>
     private void makedelay() {
-        UnityEngine.MonoBehaviour.print((object)("after delay " + Extrapack_btns.selectedPowerIs));
+        print("after delay " + Extrapack_btns.selectedPowerIs);
         if (Extrapack_btns.selectedPowerIs == StoreManager.LOLYPOP) {
             if ((BoosterStrip.LolyPopEnabled && (ExtraPack.powerPacks[0] > 0))) {
-                UnityEngine.MonoBehaviour.print((object)"lolly pop cing here.....");
+                print("lolly pop cing here.....");
                 BoosterStrip.obj.lolipopanim.SetActive(true);
                 // Places the animation 6.5 units below the piece.
-                BoosterStrip.obj.lolipopanim.transform.position = (base.transform.position + (UnityEngine.Vector3.down * 6.5f));
+                BoosterStrip.obj.lolipopanim.transform.position = (transform.position + (UnityEngine.Vector3.down * 6.5f));
                 GamePiece _gamePiece = gm.board[arrayRef[0], arrayRef[1]].piece;
-                BoardPanel _boardPanel = gm.board[arrayRef[0], arrayRef[1]].panel;
-                PanelDefinition _panelDefinition = _boardPanel.pnd;
-                UnityEngine.MonoBehaviour.print((object)(_gamePiece.thisPiece.tag + ":= kiro pwrnam treasure:=" + WinningConditions.obj.treasuresCollected));
+                print(_gamePiece.thisPiece.tag + ":= kiro pwrnam treasure:=" + WinningConditions.obj.treasuresCollected);
                 // A treasure is counted before the piece is destroyed.
                 if ((_gamePiece.thisPiece.tag == "treasure")) {
                     WinningConditions.obj.treasuresCollected++;
                     WinningConditions.obj.treasureList.Remove(_gamePiece);
                     WinningConditions.obj.treasureCollectionDone();
                 }
-                base.Invoke("AfterLollyPopAnim", 1);
+                Invoke("AfterLollyPopAnim", 1);
                 ExtraPack.powerPacks[0]--;
                 StoreManager.saveBoosterArray(ExtraPack.powerPacks);
                 if ((ExtraPack.powerPacks[0] < 1)) {
@@ -92,17 +89,16 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
                 if (gm.board[arrayRef[0], arrayRef[1]].panel.frontPanel && gm.board[arrayRef[0], arrayRef[1]].panel.frontPanel.tag == "Frost") {
                     return;
                 }
-                UnityEngine.MonoBehaviour.print((object)("slot number colr is " + gm.board[arrayRef[0], arrayRef[1]].piece.thisPiece));
+                print("slot number colr is " + gm.board[arrayRef[0], arrayRef[1]].piece.thisPiece);
                 // The effect depends on what the piece is: a line gem, a bomb gem, a special five,
                 // or an ordinary piece.
                 if (((gm.board[arrayRef[0], arrayRef[1]].piece.thisPiece.tag == "h_gem") || (gm.board[arrayRef[0], arrayRef[1]].piece.thisPiece.tag == "v_gem"))) {
-                    UnityEngine.Debug.Log((object)"Color bomb hit with h or v");
+                    UnityEngine.Debug.Log("Color bomb hit with h or v");
                     SpecialFive.mee.specialfive_dallelix(arrayRef, gm.board[arrayRef[0], arrayRef[1]].piece.master, gm.board[arrayRef[0], arrayRef[1]].piece.slotNum, 0.5F, true);
                 }else if ((gm.board[arrayRef[0], arrayRef[1]].piece.thisPiece.tag == "zpow_gem")) {
-                    int[] _int_array_ = new int[] {arrayRef[0],arrayRef[1] };
-                    BombPiece.mee.DallelixBombFive(arrayRef, _int_array_);
+                    BombPiece.mee.DallelixBombFive(arrayRef, new int[] {arrayRef[0],arrayRef[1] });
                 }else if ((gm.board[arrayRef[0], arrayRef[1]].piece.thisPiece.tag == "specialFive")) {
-                    UnityEngine.Debug.Log((object)"Color bomb hits with specialfive");
+                    UnityEngine.Debug.Log("Color bomb hits with specialfive");
                     SpecialFive.mee.BlastFullBoard(arrayRef);
                 }else {
                     SpecialFive.mee.specialfive_powerup(arrayRef, gm.board[arrayRef[0], arrayRef[1]].piece.master, gm.board[arrayRef[0], arrayRef[1]].piece.slotNum, 0.5F, true);
@@ -117,10 +113,10 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
         }else if ((Extrapack_btns.selectedPowerIs == StoreManager.ROCKET_H)) {
             if ((BoosterStrip.RocketHEnabled && (ExtraPack.powerPacks[2] > 0))) {
                 // Cleared 1 s later by stoppowerMode.
-                PieceTracker.inpowerupmode = true;
+                inpowerupmode = true;
                 // Special five and bomb pieces are not force-destroyed here.
                 if (((gm.board[arrayRef[0], arrayRef[1]].pd is SpecialFive) || (gm.board[arrayRef[0], arrayRef[1]].pd is BombPiece))) {
-                    UnityEngine.MonoBehaviour.print((object)"dont destroy special five  >>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>");
+                    print("dont destroy special five  >>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>");
                 }else {
                     if ((Extrapack_btns.powerOnpanel != "rocketH_pwr_panel")) {
                         gm.board[arrayRef[0], arrayRef[1]].forceDestroyBox();
@@ -131,18 +127,18 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
                 if ((gm.board[arrayRef[0], arrayRef[1]].pd is VerticalPiece)) {
                     VerticalPiece.mee.doVerticalPower(arrayRef);
                 }
-                UnityEngine.MonoBehaviour.print((object)("goin gto delete " + gm.board[arrayRef[0], arrayRef[1]].pd));
+                print("goin gto delete " + gm.board[arrayRef[0], arrayRef[1]].pd);
                 HorizontalPiece.mee.doHorizontalPower(arrayRef);
                 ExtraPack.powerPacks[2]--;
                 StoreManager.saveBoosterArray(ExtraPack.powerPacks);
                 if ((ExtraPack.powerPacks[2] < 1)) {
                     ExtraPack.mee.specialPacks_txt[2].text = "+";
                 }
-                base.Invoke("stoppowerMode", 1.0F);
+                Invoke("stoppowerMode", 1.0F);
             }
         }else if ((Extrapack_btns.selectedPowerIs == StoreManager.ROCKET_V)) {
             if ((BoosterStrip.RocketVEnabled && (ExtraPack.powerPacks[3] > 0))) {
-                PieceTracker.inpowerupmode = true;
+                inpowerupmode = true;
                 if (((gm.board[arrayRef[0], arrayRef[1]].pd is SpecialFive) || (gm.board[arrayRef[0], arrayRef[1]].pd is BombPiece))) {
                 }else {
                     if ((Extrapack_btns.powerOnpanel != "rocketH_pwr_panel")) {
@@ -159,7 +155,7 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
                 if ((ExtraPack.powerPacks[3] < 1)) {
                     ExtraPack.mee.specialPacks_txt[3].text = "+";
                 }
-                base.Invoke("stoppowerMode", 1.0F);
+                Invoke("stoppowerMode", 1.0F);
             }
         }else if ((Extrapack_btns.selectedPowerIs == StoreManager.CHOCO_PLUS_PWR)) {
             if ((BoosterStrip.ChacoPlusEnabled && (ExtraPack.powerPacks[4] > 0))) {
@@ -168,8 +164,6 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
                     return;
                 }
                 GamePiece _gamePiece = gm.board[arrayRef[0], arrayRef[1]].piece;
-                BoardPanel _boardPanel = gm.board[arrayRef[0], arrayRef[1]].panel;
-                PanelDefinition _panelDefinition = _boardPanel.pnd;
                 if ((_gamePiece.thisPiece.tag == "treasure")) {
                     WinningConditions.obj.treasuresCollected++;
                     WinningConditions.obj.treasureList.Remove(_gamePiece);
@@ -191,8 +185,8 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
                 ExtraPack.powerPacks[5]--;
                 StoreManager.saveBoosterArray(ExtraPack.powerPacks);
                 ExtraPack.Switchfreely = true;
-                PieceTracker.dragOrigin = arrayRef;
-                PieceTracker.isBeingDragged = true;
+                dragOrigin = arrayRef;
+                isBeingDragged = true;
                 if ((ExtraPack.powerPacks[5] < 1)) {
                     ExtraPack.mee.specialPacks_txt[5].text = "+";
                 }
@@ -251,13 +245,13 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
             }
             // This sits outside the stock check, so it fires after 3 s whether or not the booster
             // was applied.
-            base.Invoke("changecolor", 3.0F);
+            Invoke("changecolor", 3.0F);
         }
         // Reached by every branch that did not return early.
         commonCodeForPowerUps();
         // After 0.5 s selectedPowerIs returns to "None", the value OnMouseDown treats as normal
         // drag mode.
-        base.Invoke("makedelay_power", 0.5F);
+        Invoke("makedelay_power", 0.5F);
     }
     
     private void makedelay_power() {
@@ -272,11 +266,11 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
         // "rocketH_pwr_panel".
         Extrapack_btns.powerOnpanel = "None";
         gm.audioScript.switchSoundFx.play();
-        iTween.ScaleTo(base.gameObject, iTween.Hash(new object[] {"Scale", (UnityEngine.Vector3.one * 3), "time", 0.7F}));
+        iTween.ScaleTo(gameObject, iTween.Hash("Scale", (UnityEngine.Vector3.one * 3), "time", 0.7F));
         // With no booster selected, a press begins a drag.
         if ((Extrapack_btns.selectedPowerIs == "None")) {
-            PieceTracker.dragOrigin = arrayRef;
-            PieceTracker.isBeingDragged = true;
+            dragOrigin = arrayRef;
+            isBeingDragged = true;
         }
         else {
             if ((Extrapack_btns.selectedPowerIs == StoreManager.FREESWITCH)) {
@@ -284,21 +278,21 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
                 // a neighbour. With the 0.3 s delay, an early OnMouseEnter would see no drag.
                 makedelay();
             }else {
-                UnityEngine.MonoBehaviour.print((object)"delay");
-                base.Invoke("makedelay", 0.3F);
+                print("delay");
+                Invoke("makedelay", 0.3F);
             }
         }
     }
     
     private void commonCodeForPowerUps() {
-        UnityEngine.Debug.Log((object)"--- commonCodeForPowerUps");
+        UnityEngine.Debug.Log("--- commonCodeForPowerUps");
         BoosterStrip.obj.HiLightDownToNorm();
         ExtraPack.mee.updatePowerpackText();
         Extrapack_btns.clearSelections();
     }
     
     private void stoppowerMode() {
-        PieceTracker.inpowerupmode = false;
+        inpowerupmode = false;
     }
     
     private void changecolor() {
@@ -308,11 +302,11 @@ public class PieceTracker : UnityEngine.MonoBehaviour {
     private void OnMouseUp() {
         // Runs before the pause check, so a pressed piece always shrinks back from scale 3 to
         // 1.93.
-        iTween.ScaleTo(base.gameObject, iTween.Hash(new object[] {"Scale", (UnityEngine.Vector3.one * 1.93F), "time", 0.7F}));
+        iTween.ScaleTo(gameObject, iTween.Hash("Scale", (UnityEngine.Vector3.one * 1.93F), "time", 0.7F));
         if (GameManager.gamePaused) {
             return;
         }
-        PieceTracker.isBeingDragged = false;
+        isBeingDragged = false;
         gm.selecetedcandyobj.SetActive(false);
     }
     
