@@ -60,7 +60,7 @@ public class BeforeLevelBoard : MonoBehaviour
 
 		delay = 0;
 		
-		// Elements pop in one after another, 0.08s apart; with five elements the last starts at
+		// Elements pop in one after another, delayInc (0.08s) apart; with five elements the last starts at
 		// 0.32s.
 		foreach (GameObject go in allObjs) {
 		
@@ -68,7 +68,7 @@ public class BeforeLevelBoard : MonoBehaviour
 			
 			iTween.ScaleFrom(go, iTween.Hash("x", 0, "y", 0, "z", 0, "time", time, "delay", delay));
 			
-			delay += 0.08f;
+			delay += delayInc;
 		}
 	}
 	

@@ -48,17 +48,17 @@ public class CountTimer : MonoBehaviour {
 	{
 		if (!PlayerPrefs.HasKey("GameLifes"))
 		{
-			PlayerPrefs.SetInt("GameLifes", 5);
+			PlayerPrefs.SetInt("GameLifes", MAX_NO_OF_LIVES);
 		}
 		StoreManager.NoOfLives = PlayerPrefs.GetInt("GameLifes");
 		// With no saved time it uses now, so no lives are credited.
 		CounterTime = DateTime.Parse(PlayerPrefs.GetString("CounterTime", DateTime.Now.ToString()));
-		if (StoreManager.NoOfLives < 5)
+		if (StoreManager.NoOfLives < MAX_NO_OF_LIVES)
 		{
 			TimeDifference = DateTime.Now - CounterTime;
 			int GainedLives = (int)(TimeDifference.TotalSeconds / TimeToGetLife);
 			StoreManager.NoOfLives += GainedLives;
-			StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, 5);
+			StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, MAX_NO_OF_LIVES);
 			PlayerPrefs.SetInt("GameLifes", StoreManager.NoOfLives);
 			//update seconds
 			GainedLives = (int)((TimeDifference.TotalSeconds % TimeToGetLife));
@@ -89,11 +89,11 @@ public class CountTimer : MonoBehaviour {
 			{
 				// Fires when lives would be full again: the running clock's rest, then 900 s a life.
 				// Example: 3 lives with the clock 100 s in gives (5 - 3) * 900 - 100 = 1700 s.
-				PushNotificator.ShowLocalNotification((5 - StoreManager.NoOfLives) * TimeToGetLife - (int)(DateTime.Now - CounterTime).TotalSeconds);
+				PushNotificator.ShowLocalNotification((MAX_NO_OF_LIVES - StoreManager.NoOfLives) * TimeToGetLife - (int)(DateTime.Now - CounterTime).TotalSeconds);
 			}
-			Debug.Log("elbelor push --++|| Time to Push "+(5 - StoreManager.NoOfLives) * TimeToGetLife+" notif "+PlayerPrefs.GetInt("notificationValue"));
+			Debug.Log("elbelor push --++|| Time to Push "+(MAX_NO_OF_LIVES - StoreManager.NoOfLives) * TimeToGetLife+" notif "+PlayerPrefs.GetInt("notificationValue"));
 		}
-		StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, 5);
+		StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, MAX_NO_OF_LIVES);
 		PlayerPrefs.SetInt("GameLifes", StoreManager.NoOfLives);
 	}
 	public void GetTimeDifference()
@@ -116,7 +116,7 @@ public class CountTimer : MonoBehaviour {
 		if (TimeDifference.TotalSeconds <= 0)
 		{
 			StoreManager.NoOfLives++;
-			StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, 5);
+			StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, MAX_NO_OF_LIVES);
 			PlayerPrefs.SetInt("GameLifes", StoreManager.NoOfLives);
 			CounterTime = DateTime.Now;
 			PlayerPrefs.SetString("CounterTime", CounterTime.ToString());
@@ -131,7 +131,7 @@ public class CountTimer : MonoBehaviour {
 	public void AddLives(int  addLives)
 	{
 		StoreManager.NoOfLives += addLives;
-		StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, 5);
+		StoreManager.NoOfLives = Mathf.Clamp(StoreManager.NoOfLives, 0, MAX_NO_OF_LIVES);
 		PlayerPrefs.SetInt("GameLifes", StoreManager.NoOfLives);
 		if (UpdateLivesTextEvent != null)
 		{

@@ -287,9 +287,9 @@ public class InitializeParseUser : MonoBehaviour
                 //if not greater for local values then push from parse to local
                 Debug.Log("-----Key name ::" + key);
 				
-                int[] HighScoresplayed = PlayerPrefsX.GetIntArray("HighScore", 0, LevelController.TOTAL_LEVELS);
+                int[] HighScoresplayed = PlayerPrefsX.GetIntArray(StoreManager.BEST_SCORES, 0, LevelController.TOTAL_LEVELS);
                 HighScoresplayed[int.Parse(key.Substring(5)) - 1] = int.Parse(ParseUser.CurrentUser[key].ToString());
-                PlayerPrefsX.SetIntArray("HighScore", HighScoresplayed);
+                PlayerPrefsX.SetIntArray(StoreManager.BEST_SCORES, HighScoresplayed);
 
                 Debug.Log("current levelscore can't push to parse <<::" + key + "::" + value);
 

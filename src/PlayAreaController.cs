@@ -138,7 +138,7 @@ public class PlayAreaController : MonoBehaviour {
 		
 		for(int i=0;i < PreGameBoard.targetObjSkinIndexes.Count;i++)
 		{
-			Transform _animalSet = targetSets[(int)PreGameBoard.targetObjSkinIndexes[i]].set.transform;
+			Transform _animalSet = targetSets[PreGameBoard.targetObjSkinIndexes[i]].set.transform;
 			
 			_animalSet.gameObject.SetActive(true);
 			_animalSet.position = new Vector3(positions[posIndex], _animalSet.position.y, _animalSet.position.z);

@@ -20,11 +20,11 @@ public class RefillLives : MonoBehaviour {
     /// </summary>
     void OnMouseDown()
     {
-		if(PlayerPrefs.GetInt("GameLifes")<5)
+		if(PlayerPrefs.GetInt("GameLifes")<CountTimer.MAX_NO_OF_LIVES)
 		{
-		if (StoreManager.CHECK_COINS_AND_DEDUCT(100))
+		if (StoreManager.CHECK_COINS_AND_DEDUCT(StoreManager.life_amt))
 		{
-			CountTimer.Instance.AddLives(5);
+			CountTimer.Instance.AddLives(CountTimer.MAX_NO_OF_LIVES);
 			TargetBoard.obj.showAndHideSucessPop();
 			lifesPopUI.mee.OnClose();
 

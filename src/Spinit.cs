@@ -221,7 +221,7 @@ public class Spinit : MonoBehaviour {
 					anglemax=323;
 				}
 
-				if(partnum<6)
+				if(partnum<maxparts)
 				{
 					if((spinAngle>=anglemin) && (spinAngle<=anglemax))
 					{
@@ -301,9 +301,9 @@ public class Spinit : MonoBehaviour {
 				spinFinalTxt3.text="You got Color bombs";
 				// Reads the saved coins, adds 5, and reads back so the label shows the stored
 				// total.
-				totCoins = UnityEngine.PlayerPrefs.GetInt("GAMEKEY4COINS",0);
-				UnityEngine.PlayerPrefs.SetInt("GAMEKEY4COINS",totCoins+5);
-				totCoins = UnityEngine.PlayerPrefs.GetInt("GAMEKEY4COINS",0);
+				totCoins = UnityEngine.PlayerPrefs.GetInt(StoreManager.KEY_COINS,0);
+				UnityEngine.PlayerPrefs.SetInt(StoreManager.KEY_COINS,totCoins+5);
+				totCoins = UnityEngine.PlayerPrefs.GetInt(StoreManager.KEY_COINS,0);
 				totalCoins.text=""+totCoins;
 				
 				
@@ -313,7 +313,7 @@ public class Spinit : MonoBehaviour {
 				spinFinalTxt1.gameObject.SetActive(false);
 				spinFinalTxt2.text="Congrats!";
 				spinFinalTxt3.text="You got a diamond";
-					int noo0fBoosterKEYS = UnityEngine.PlayerPrefs.GetInt("myBoosterKey1");
+					int noo0fBoosterKEYS = UnityEngine.PlayerPrefs.GetInt(StoreManager.BOOSTER_KEY1);
 					print("no of boosterkeys:::"+noo0fBoosterKEYS);
 					// A full stack of 3 returns early, so no diamond is granted.
 					if(noo0fBoosterKEYS>=3)
@@ -332,9 +332,9 @@ public class Spinit : MonoBehaviour {
 					spinFinalTxt1.gameObject.SetActive(false);
 					spinFinalTxt2.text="Congrats!";
 					spinFinalTxt3.text="You got free Swaps";
-					totCoins = UnityEngine.PlayerPrefs.GetInt("GAMEKEY4COINS",0);
-					UnityEngine.PlayerPrefs.SetInt("GAMEKEY4COINS",totCoins+20);
-					totCoins = UnityEngine.PlayerPrefs.GetInt("GAMEKEY4COINS",0);
+					totCoins = UnityEngine.PlayerPrefs.GetInt(StoreManager.KEY_COINS,0);
+					UnityEngine.PlayerPrefs.SetInt(StoreManager.KEY_COINS,totCoins+20);
+					totCoins = UnityEngine.PlayerPrefs.GetInt(StoreManager.KEY_COINS,0);
 					totalCoins.text=""+totCoins;
 					
 					
@@ -344,7 +344,7 @@ public class Spinit : MonoBehaviour {
 					spinFinalTxt1.gameObject.SetActive(false);
 					spinFinalTxt2.text="Congrats!";
 					spinFinalTxt3.text="You got a free bomb";
-					int nooOfBoosters3 = UnityEngine.PlayerPrefs.GetInt("myBoosterKey3");
+					int nooOfBoosters3 = UnityEngine.PlayerPrefs.GetInt(StoreManager.BOOSTER_KEY3);
 					// A full stack of 3 returns early, so no bomb is granted.
 					if(nooOfBoosters3>=3)
 					{
@@ -369,9 +369,9 @@ public class Spinit : MonoBehaviour {
 				spinFinalTxt1.gameObject.SetActive(false);
 				spinFinalTxt2.text="Congrats!";
 				spinFinalTxt3.text="You got free lifes";
-					totCoins = UnityEngine.PlayerPrefs.GetInt("GAMEKEY4COINS",0);
-					UnityEngine.PlayerPrefs.SetInt("GAMEKEY4COINS",totCoins+10);
-					totCoins = UnityEngine.PlayerPrefs.GetInt("GAMEKEY4COINS",0);
+					totCoins = UnityEngine.PlayerPrefs.GetInt(StoreManager.KEY_COINS,0);
+					UnityEngine.PlayerPrefs.SetInt(StoreManager.KEY_COINS,totCoins+10);
+					totCoins = UnityEngine.PlayerPrefs.GetInt(StoreManager.KEY_COINS,0);
 					totalCoins.text=""+totCoins;
 					
 					break;

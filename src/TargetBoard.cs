@@ -78,7 +78,7 @@ public class TargetBoard : MonoBehaviour {
 		BalaLevelParserXML.currentLevelVo.treasuresCount = 0;
 		BalaLevelParserXML.currentLevelVo.treasuresonStage = 0 ;
 		// Once the first Facebook login flag is 1, the free coins image stays hidden.
-		if(PlayerPrefs.GetInt("FBLoginForFirstTime") == 1)
+		if(PlayerPrefs.GetInt(StoreManager.FBLOGIN_FIRSTTIME) == 1)
 		{
 			if(FreeCoinsImage)
 				FreeCoinsImage.SetActive(false);
