@@ -70,7 +70,7 @@ public class BoosterPanel : MonoBehaviour {
         print(selectedButton + ":= selectedButton");
 		// The balance is read once and the deduction is made on this copy, then saved. For
 		// example, 40 coins become 15 saved coins and three booster uses.
-		int TotalCoinsi = StoreManager.SHOWCOINS();
+		int coins = StoreManager.SHOWCOINS();
         TotalCoins.GetComponent<TextMesh>().text = StoreManager.SHOWCOINS().ToString();
  
         if (selectedButton == "ColorBomb") 
@@ -78,14 +78,14 @@ public class BoosterPanel : MonoBehaviour {
            
                 // A purchase needs at least 25 coins and no uses left. The else branch also runs
                 // when uses remain, not only when coins are short.
-                if ((TotalCoinsi >= 25) && (StoreManager.GET_BOOSTER1_SAVED() <= 0))
+                if ((coins >= 25) && (StoreManager.GET_BOOSTER1_SAVED() <= 0))
                 {
                     
-                    TotalCoinsi -= 25;                
+                    coins -= 25;                
                     // Sets the count to 3 rather than adding to it. This matches the rule that a
                     // buy only happens at zero uses.
                     StoreManager.SET_BOOSTER1(3);
-                    StoreManager.SaveCoins(TotalCoinsi);
+                    StoreManager.SaveCoins(coins);
                     TargetBoard.obj.BS_PlusImg1.SetActive(false);
 					TargetBoard.obj.Booster1_plustext.SetActive(true);
 					TargetBoard.obj.Booster1_plustext.GetComponent<TextMesh>().text=StoreManager.GET_BOOSTER1_SAVED().ToString();
@@ -105,11 +105,11 @@ public class BoosterPanel : MonoBehaviour {
          }
         if (selectedButton == "HR_Power")
         {
-            if ((TotalCoinsi >= 25) && (StoreManager.GET_BOOSTER3_SAVED() <= 0))
+            if ((coins >= 25) && (StoreManager.GET_BOOSTER3_SAVED() <= 0))
             {
-                TotalCoinsi -= 25;
+                coins -= 25;
                 StoreManager.SET_BOOSTER3(3);
-                StoreManager.SaveCoins(TotalCoinsi);
+                StoreManager.SaveCoins(coins);
                  TargetBoard.obj.BS_PlusImg2.SetActive(false);
 				 TargetBoard.obj.Booster2_plustext.SetActive(true);
 				 TargetBoard.obj.Booster2_plustext.GetComponent<TextMesh>().text=StoreManager.GET_BOOSTER3_SAVED().ToString();
@@ -128,12 +128,12 @@ public class BoosterPanel : MonoBehaviour {
         if (selectedButton == "VR_Power") 
         {
             
-            if ((TotalCoinsi >= 25) && (StoreManager.GET_BOOSTER2_SAVED() <= 0))
+            if ((coins >= 25) && (StoreManager.GET_BOOSTER2_SAVED() <= 0))
             {
                
-                TotalCoinsi -= 25;
+                coins -= 25;
                 StoreManager.SET_BOOSTER2(3);
-                StoreManager.SaveCoins(TotalCoinsi);
+                StoreManager.SaveCoins(coins);
                  TargetBoard.obj.BS_PlusImg3.SetActive(false);
 				 TargetBoard.obj.Booster3_plustext.SetActive(true);
 				 TargetBoard.obj.Booster3_plustext.GetComponent<TextMesh>().text=StoreManager.GET_BOOSTER2_SAVED().ToString();

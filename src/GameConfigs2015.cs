@@ -8,7 +8,7 @@ using Parse;
 public static class GameConfigs2015
 {
 	/// <summary>The install referrer; none here, so InitializeParseUser saves none.</summary>
-	public static string myrefff = string.Empty;
+	public static string myReferrer = string.Empty;
 	public static ParseObject myOthers = new ParseObject("Others");
 	public static ParseObject myPurchases = new ParseObject("Purchases");
 }

@@ -62,9 +62,9 @@ public class InitializeParseUser : MonoBehaviour
 				SetParseDataToLocal=true;
 				ParseUser.CurrentUser.SaveAsync();
 				
-				if (GameConfigs2015.myrefff.Length>2)
+				if (GameConfigs2015.myReferrer.Length>2)
 				{
-					saveReferrer(GameConfigs2015.myrefff);
+					saveReferrer(GameConfigs2015.myReferrer);
 				}
 			});
 		});
@@ -72,14 +72,14 @@ public class InitializeParseUser : MonoBehaviour
 		Debug.Log("Initialized ParseUser User=" + ParseUser.CurrentUser);
 	}
 	
-	public void saveReferrer(string refff)
+	public void saveReferrer(string referrer)
 	{
-		saveUserDataToParse("myreferrer",refff);
+		saveUserDataToParse("myreferrer",referrer);
 	}
 	
-	public void saveGeoLocation(ParseGeoPoint ppp)
+	public void saveGeoLocation(ParseGeoPoint geoPoint)
 	{
-		saveUserDataToParse("location",ppp);
+		saveUserDataToParse("location",geoPoint);
 		
 		if (PushNotificator.pnid.Length>2)
 		{
@@ -287,9 +287,9 @@ public class InitializeParseUser : MonoBehaviour
                 //if not greater for local values then push from parse to local
                 Debug.Log("-----Key name ::" + key);
 				
-                int[] HighScoresplayed = PlayerPrefsX.GetIntArray(StoreManager.BEST_SCORES, 0, LevelController.TOTAL_LEVELS);
-                HighScoresplayed[int.Parse(key.Substring(5)) - 1] = int.Parse(ParseUser.CurrentUser[key].ToString());
-                PlayerPrefsX.SetIntArray(StoreManager.BEST_SCORES, HighScoresplayed);
+                int[] highScores = PlayerPrefsX.GetIntArray(StoreManager.BEST_SCORES, 0, LevelController.TOTAL_LEVELS);
+                highScores[int.Parse(key.Substring(5)) - 1] = int.Parse(ParseUser.CurrentUser[key].ToString());
+                PlayerPrefsX.SetIntArray(StoreManager.BEST_SCORES, highScores);
 
                 Debug.Log("current levelscore can't push to parse <<::" + key + "::" + value);
 
@@ -365,16 +365,16 @@ public class InitializeParseUser : MonoBehaviour
 	
 	void forlocalXML()
 	{
-		TextAsset xmllocala=(TextAsset)Resources.Load("RunRun2LevelData");
-			xmlText=xmllocala.text;
+		TextAsset localXml=(TextAsset)Resources.Load("RunRun2LevelData");
+			xmlText=localXml.text;
 			Debug.Log("taken from locka"+xmlText);
 	}
 	
-	public static void storeAnlyticsData(string keyyy)
+	public static void storeAnlyticsData(string key)
 	{
 		if (GameConfigs2015.myOthers!=null)
 		{
-				GameConfigs2015.myOthers.Increment(keyyy);
+				GameConfigs2015.myOthers.Increment(key);
 				GameConfigs2015.myOthers.SaveAsync();
 				
 		}

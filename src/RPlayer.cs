@@ -83,14 +83,14 @@ public class RPlayer : MonoBehaviour
 	/// <summary>
 	/// Does nothing while music is muted, so callers need not check ismutemusic first.
 	/// </summary>
-	public void PlayBgM(bool sloop)
+	public void PlayBgM(bool loop)
 	{
 	print(ismutemusic + "=====ismutemusic");
 			
             if (!ismutemusic)
             {
                     MUSICSOURCE.clip = bg_music_clip;
-                    MUSICSOURCE.loop = sloop;
+                    MUSICSOURCE.loop = loop;
                     MUSICSOURCE.GetComponent<AudioSource>().Play();
             }
         
@@ -108,10 +108,10 @@ public class RPlayer : MonoBehaviour
 	
 	
 	/// <summary>
-	/// delayy goes to AudioSource.Play(ulong), which counts the delay in samples at 44.1 kHz. For
+	/// delay goes to AudioSource.Play(ulong), which counts the delay in samples at 44.1 kHz. For
 	/// example, 1000 is about 23 ms.
 	/// </summary>
-	public void PlayClip(int clipindex,ulong delayy)
+	public void PlayClip(int clipindex,ulong delay)
 	{
 		if(((clipindex>=soundclips.Length)||(soundclips.Length==0)))
 		{
@@ -123,11 +123,11 @@ public class RPlayer : MonoBehaviour
 		{
 			
 		  SOUNDSOURCE.clip=soundclips[clipindex];
-		  SOUNDSOURCE.Play(delayy);
+		  SOUNDSOURCE.Play(delay);
 		}
 	}
 	
-	public void PlaySource3Clip(int clipindex,ulong delayy)
+	public void PlaySource3Clip(int clipindex,ulong delay)
 	{
 		
 		if(((clipindex>=source3clips.Length)||(source3clips.Length==0)))
@@ -139,11 +139,11 @@ public class RPlayer : MonoBehaviour
 		if(!ismutesound)
 		{
 		  SOURCE3.clip=source3clips[clipindex];
-		  SOURCE3.Play(delayy);
+		  SOURCE3.Play(delay);
 		}
 	}
 	
-	public void PlaySource4Clip(int clipindex,ulong delayy)
+	public void PlaySource4Clip(int clipindex,ulong delay)
 	{
 		if(((clipindex>=source4clips.Length)||(source4clips.Length==0)))
 		{
@@ -158,12 +158,12 @@ public class RPlayer : MonoBehaviour
 			if(!SOURCE4.isPlaying)
 			{
 		     SOURCE4.clip=source4clips[clipindex];
-		     SOURCE4.Play(delayy);
+		     SOURCE4.Play(delay);
 			}
 		}
 	}
 	
-	public void PlaySource5Clip(int clipindex,ulong delayy)
+	public void PlaySource5Clip(int clipindex,ulong delay)
 	{
 		if(((clipindex>=source5clips.Length)||(source5clips.Length==0)))
 		{
@@ -176,7 +176,7 @@ public class RPlayer : MonoBehaviour
 		{
 			Debug.Log("clipindex " + clipindex);
 		   SOURCE5.clip=source5clips[clipindex];
-		   SOURCE5.Play(delayy);	
+		   SOURCE5.Play(delay);	
 		}
 	}
 	

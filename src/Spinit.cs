@@ -10,7 +10,7 @@ public class Spinit : MonoBehaviour {
 	private float speed;
 	private GameObject spinpopup;
 	private int spinAngle;
-	private int rott;
+	private int spinState;
 	public static int spincount;
 	public static Spinit mee;
 	public GameObject spinBtn;
@@ -31,7 +31,7 @@ public class Spinit : MonoBehaviour {
 	int anglemin;
 	int anglemax;
 	int partnum;
-	int angll;
+	int sliceAngle;
 	void Awake()
 	{
 		// Static handle so other scripts can reach the one wheel in the scene; a second instance
@@ -58,7 +58,7 @@ public class Spinit : MonoBehaviour {
 		
 		print(UnityEngine.PlayerPrefs.GetInt("SpinCount",spincount)+"==spinnum");
 		// This speed is reset when runSpinWheel starts a spin, so it only matters if Update runs
-		// with rott at 0 or 1 before then.
+		// with spinState at 0 or 1 before then.
 		speed=0.005f+ Random.Range (2f,6f);
 		spinpopup=GameObject.Find ("spinpopup");
 		// A stored count of zero or below unlocks the spin button at full alpha and dims the
@@ -76,8 +76,8 @@ public class Spinit : MonoBehaviour {
 			iTween.FadeTo(spinAgainBtn,iTween.Hash("alpha",1f,"time",0.1f));
 			spinActive=false;
 		}
-		// rott 2 means idle; Update only rotates the wheel in states 0 and 1.
-		rott=2;
+		// spinState 2 means idle; Update only rotates the wheel in states 0 and 1.
+		spinState=2;
 	}
 	void checkhours()
 	{
@@ -117,10 +117,10 @@ public class Spinit : MonoBehaviour {
 			
 			}
 
-			print ("----------- start rotating spin--------::"+rott);
+			print ("----------- start rotating spin--------::"+spinState);
 			// Starting a spin is ignored while a previous spin is still accelerating or slowing
 			// down.
-			if(rott==2)
+			if(spinState==2)
 			{
 				spincount++;
 				// Caps the in-memory counter at 10; the saved value is always written as 1, not
@@ -134,26 +134,26 @@ public class Spinit : MonoBehaviour {
 				iTween.FadeTo(spinAgainBtn,iTween.Hash("alpha",1f,"time",0.5f));
 				// Starting speed lies between 3 and 7 degrees per frame.
 				speed=1.0f+ Random.Range (2f,6f);
-				rott=0;
+				spinState=0;
 				spinActive=false;
 				wheelIdlePos=false;
 			}
-			print ("----------- start rotating spin 22--------::"+rott);
+			print ("----------- start rotating spin 22--------::"+spinState);
 
 		}
 		
 	}
-	int getangle(int rr)
+	int getangle(int part)
 	{
 		// With maxparts 6 each slice is 60 degrees, so getangle(2) gives 120 and getangle2(2)
 		// gives 180.
-		angll=(360/maxparts)*rr;
-		return angll;
+		sliceAngle=(360/maxparts)*part;
+		return sliceAngle;
 	}
-	int getangle2(int tt)
+	int getangle2(int part)
 	{
-		angll=(360/maxparts)*(tt+1);
-		return angll;
+		sliceAngle=(360/maxparts)*(part+1);
+		return sliceAngle;
 	}
 	/// <summary>
 	/// Rotation is per frame, so spin length and landing angle depend on frame rate. State 0 speeds
@@ -162,7 +162,7 @@ public class Spinit : MonoBehaviour {
 	/// </summary>
 	void Update () {
 
-		if(rott==0)
+		if(spinState==0)
 		{
 			// Starting at 3 to 7, speed is already at least 4 on the first frame, so this state
 			// lasts one frame whenever the start is 4 or more.
@@ -170,18 +170,18 @@ public class Spinit : MonoBehaviour {
 			speed=speed+0.03f;
 			if(speed>=4)
 			{
-				rott=1;
+				spinState=1;
 			}
 		}
-		if(rott==1)
+		if(spinState==1)
 		{
 			spinpopup.transform.Rotate (0,0,-(speed));
 			speed-=0.01f;
 		}
-		if(speed<=0 && rott!=2)
+		if(speed<=0 && spinState!=2)
 		{
 			speed=0;
-			rott=2;
+			spinState=2;
 			spinAngle= Mathf.RoundToInt(Mathf.Round(spinpopup.transform.eulerAngles.z));
 			print ("---------- spin Angle:::"+ Mathf.RoundToInt(Mathf.Round(spinpopup.transform.eulerAngles.z)));
 
@@ -258,34 +258,34 @@ public class Spinit : MonoBehaviour {
 		int totCoins;
 		// The passed index is overridden below by 60-degree bands of the same angle; an angle of
 		// exactly 0, 60, 120, 180, 240 or 300 matches no band and keeps the passed index.
-		float floCoins = spinAngle;
+		float angle = spinAngle;
 
 		// The sprite is set before and after the override; the second call shows the final index.
 		spinFinalBonusObj.GetComponent<SpriteRenderer>().sprite=spinBonusObjList[bonusIndex];
 		spinTransBG.SetActive(true);
 		iTween.ScaleTo(spinFianlObj,iTween.Hash("x",1f,"y",1f,"time",0.3f,"easetype",iTween.EaseType.spring));
 		print ("wheel idelPos::"+wheelIdlePos);
-		if(floCoins<60f && floCoins>0f)
+		if(angle<60f && angle>0f)
 		{
 			bonusIndex=0;
 		}
-		if(floCoins<120 && floCoins>60)
+		if(angle<120 && angle>60)
 		{
 			bonusIndex=1;
 		}
-		if(floCoins<180 && floCoins>120)
+		if(angle<180 && angle>120)
 		{
 			bonusIndex=2;
 		}
-		if(floCoins<240 && floCoins>180)
+		if(angle<240 && angle>180)
 		{
 			bonusIndex=3;
 		}
-		if(floCoins<300 && floCoins>240)
+		if(angle<300 && angle>240)
 		{
 			bonusIndex=4;
 		}
-		if(floCoins<360 && floCoins>300)
+		if(angle<360 && angle>300)
 		{
 			bonusIndex=5;
 		}
@@ -313,10 +313,10 @@ public class Spinit : MonoBehaviour {
 				spinFinalTxt1.gameObject.SetActive(false);
 				spinFinalTxt2.text="Congrats!";
 				spinFinalTxt3.text="You got a diamond";
-					int noo0fBoosterKEYS = UnityEngine.PlayerPrefs.GetInt(StoreManager.BOOSTER_KEY1);
-					print("no of boosterkeys:::"+noo0fBoosterKEYS);
+					int noOfBoosters1 = UnityEngine.PlayerPrefs.GetInt(StoreManager.BOOSTER_KEY1);
+					print("no of boosterkeys:::"+noOfBoosters1);
 					// A full stack of 3 returns early, so no diamond is granted.
-					if(noo0fBoosterKEYS>=3)
+					if(noOfBoosters1>=3)
 					{
 						spinFinalTxt2.gameObject.SetActive(false);
 					spinFinalTxt3.text="Your Boombastic stack is full";
@@ -324,7 +324,7 @@ public class Spinit : MonoBehaviour {
 						return;
 					}
 					
-				StoreManager.SET_BOOSTER1(noo0fBoosterKEYS+1);
+				StoreManager.SET_BOOSTER1(noOfBoosters1+1);
 
 				break;
 				case 2:
@@ -344,9 +344,9 @@ public class Spinit : MonoBehaviour {
 					spinFinalTxt1.gameObject.SetActive(false);
 					spinFinalTxt2.text="Congrats!";
 					spinFinalTxt3.text="You got a free bomb";
-					int nooOfBoosters3 = UnityEngine.PlayerPrefs.GetInt(StoreManager.BOOSTER_KEY3);
+					int noOfBoosters3 = UnityEngine.PlayerPrefs.GetInt(StoreManager.BOOSTER_KEY3);
 					// A full stack of 3 returns early, so no bomb is granted.
-					if(nooOfBoosters3>=3)
+					if(noOfBoosters3>=3)
 					{
 						spinFinalTxt2.gameObject.SetActive(false);
 					spinFinalTxt3.text="swap booster stack is full";
@@ -354,7 +354,7 @@ public class Spinit : MonoBehaviour {
 						return;
 					}
 
-						StoreManager.SET_BOOSTER3(nooOfBoosters3+1);
+						StoreManager.SET_BOOSTER3(noOfBoosters3+1);
 					break;
 				case 4:
 					spinFinalBonusObjName.text="ANCHOR";
