@@ -22,10 +22,6 @@ public class StoreManager : MonoBehaviour {
 	public const string BEST_SCORES = "HighScore";
 	public const string FBLOGIN_FIRSTTIME = "FBLoginForFirstTime"; 
 
-	/// <summary>
-	/// The Awake here writes starting coins only once; later Awakes see the marker and leave coins
-	/// alone.
-	/// </summary>
 	public static int NoOfLives = 0  ;
 
 	#region FOR BOOSTER
@@ -83,6 +79,10 @@ public class StoreManager : MonoBehaviour {
 	
 	public static string inboosterkey = "BOOSTERSPASTRY";
 	
+	/// <summary>
+	/// The Awake here writes starting coins only once; later Awakes see the marker and leave coins
+	/// alone.
+	/// </summary>
 	void Awake()
 	{
 		initKEYS();
@@ -165,8 +165,7 @@ public static int[] getBoosterArray()
 	 */
 	public static int GET_BOOSTER1_SAVED()
 	{
-		int _key1 = PlayerPrefs.GetInt(BOOSTER_KEY1);
-		return _key1;
+		return PlayerPrefs.GetInt(BOOSTER_KEY1);
 	}
 	/// <summary>
 	/// Set the specified num ( please set only up to 3 )
@@ -210,8 +209,7 @@ public static int[] getBoosterArray()
 	////////////////////
 		public static int GET_BOOSTER2_SAVED()
 		{
-			int _key2 = PlayerPrefs.GetInt(BOOSTER_KEY2);
-			return _key2;
+			return PlayerPrefs.GetInt(BOOSTER_KEY2);
 		}
 		/// <summary>
 		/// Set the specified num ( please set only up to 3 )
@@ -252,8 +250,7 @@ public static int[] getBoosterArray()
 ////////////////////
 		public static int GET_BOOSTER3_SAVED()
 		{
-			int _key3 = PlayerPrefs.GetInt(BOOSTER_KEY3);
-			return _key3;
+			return PlayerPrefs.GetInt(BOOSTER_KEY3);
 		}
 		/// <summary>
 		/// Set the specified num ( please set only up to 3 )
